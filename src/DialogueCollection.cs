@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class DialogueCollection : MonoBehaviour {
+
+    private int dialoguePositionIndex;
+    private List<DialogueItem> dialogueItem = new List<DialogueItem>();
+
+    public Text showDialogue;
+    public GameObject dialoguePanel;
+
+    void addDialogue(string newNamePerson, string newTextDialogue){
+        dialogueItem.Add(new DialogueItem(newNamePerson, newTextDialogue));
+    }
+
+    void Start () {
+        dialoguePanel.SetActive(false);
+        addDialogue("Doktor", "Dobrý deň, ako Vám pomôžem?");
+        addDialogue("Ja", "Krvácam vedeli by ste ma ošetriť?");
+        addDialogue("Doktor", "Áno, samozrejme hneď to bude.");
+        addDialogue("Ja", "Ďakujem.");
+    }
+
+    public void addD(string newPerson, string newDialogue){
+        addDialogue(newPerson, newDialogue);
+    }
+
+    void getDialogue(){
+        Debug.Log(dialogueItem.ToArray().Length+">"+dialoguePositionIndex); 
+        if (dialogueItem.ToArray().Length > dialoguePositionIndex){
+            showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson + ": "+dialogueItem[dialoguePositionIndex].textDialogue;
+            dialoguePositionIndex++;
+        } else {
+            CancelInvoke();
+            dialoguePanel.SetActive(false);
+            dialoguePositionIndex=0;
+        }
+    }
+    float getSizeSecond(){
+        return Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/5);
+    }
+
+    void OnTriggerStay (Collider other){
+        if(Input.GetKeyDown(KeyCode.E)){
+            float setSize = getSizeSecond();
+            dialoguePanel.SetActive(true);
+            InvokeRepeating("getDialogue",0, setSize);
+        } 
+    }
+}

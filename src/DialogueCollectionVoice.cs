@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections.Generic;
+
+public class DialogueCollectionVoice : MonoBehaviour {
+
+    private int dialoguePositionIndex;
+    private List<DialogueItem> dialogueItem = new List<DialogueItem>();
+
+    public Text showDialogue;
+    public GameObject dialoguePanel;
+    public AudioClip[] shoot;
+
+    private AudioSource audioShootSource;
+
+    void addDialogue(string newNamePerson, string newTextDialogue){
+        dialogueItem.Add(new DialogueItem(newNamePerson, newTextDialogue));
+    }
+
+    void Start () {
+        audioShootSource = GetComponent<AudioSource>();
+        dialoguePanel.SetActive(false);
+        if(InventoryCollection.language==1){
+            addDialogue("Doktor", "Dobrý deň, ako Vám pomôžem?");
+            addDialogue("Ja", "Krvácam vedeli by ste ma ošetriť?");
+            addDialogue("Doktor", "Áno, samozrejme hneď to bude.");
+            addDialogue("Ja", "Ďakujem.");
+        } else {
+            addDialogue("Doctor", "Dobrý deň, ako Vám pomôžem?");
+            addDialogue("My", "Krvácam vedeli by ste ma ošetriť?");
+            addDialogue("Doctor", "Áno, samozrejme hneď to bude.");
+            addDialogue("My", "Ďakujem.");
+        }
+        
+    }
+
+    public void addD(string newPerson, string newDialogue){
+        addDialogue(newPerson, newDialogue);
+    }
+
+    void getDialogue(){
+        if (dialogueItem.ToArray().Length > dialoguePositionIndex){
+            showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson + ": "+dialogueItem[dialoguePositionIndex].textDialogue;
+            audioShootSource.PlayOneShot(shoot[dialoguePositionIndex], 10F);
+            dialoguePositionIndex++;
+        } else {
+            CancelInvoke();
+            dialoguePanel.SetActive(false);
+            dialoguePositionIndex=0;
+        }
+    }
+    float getSizeSecond(){
+        return Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/5);
+    }
+
+    void OnTriggerStay (Collider other){
+        if(Input.GetKeyDown(KeyCode.E)){
+            float setSize = getSizeSecond();
+            dialoguePanel.SetActive(true);
+            InvokeRepeating("getDialogue",0, setSize);
+        } 
+    }
+}

@@ -1,0 +1,25 @@
+/*
+ * Hides every object tagged Rotate180 at start by disabling its Renderer, so the objects stay
+ * active but invisible; each must carry a Renderer.
+ */
+using UnityEngine;
+
+public class InitRotate180 : MonoBehaviour
+{
+    private GameObject[] cat;
+    
+    // Start is called before the first frame update
+    void Start()
+    {
+        cat = GameObject.FindGameObjectsWithTag("Rotate180");  
+        foreach (GameObject item in cat){
+            item.GetComponent<Renderer>().enabled = false;
+        }   
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

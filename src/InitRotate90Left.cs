@@ -1,0 +1,25 @@
+/*
+ * Hides every object tagged Rotate90Left at start by disabling its Renderer; the objects stay
+ * active, and each must carry a Renderer.
+ */
+using UnityEngine;
+
+public class InitRotate90Left : MonoBehaviour
+{
+    private GameObject[] cat;
+    
+    // Start is called before the first frame update
+    void Start()
+    {
+        cat = GameObject.FindGameObjectsWithTag("Rotate90Left");  
+        foreach (GameObject item in cat){
+            item.GetComponent<Renderer>().enabled = false;
+        }   
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

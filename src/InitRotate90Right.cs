@@ -1,0 +1,25 @@
+/*
+ * Hides every object tagged Rotate90Right at start by disabling its Renderer; the objects stay
+ * active, and each must carry a Renderer.
+ */
+using UnityEngine;
+
+public class InitRotate90Right : MonoBehaviour
+{
+    private GameObject[] cat;
+    
+    // Start is called before the first frame update
+    void Start()
+    {
+        cat = GameObject.FindGameObjectsWithTag("Rotate90Right");  
+        foreach (GameObject item in cat){
+            item.GetComponent<Renderer>().enabled = false;
+        }   
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
