@@ -45,7 +45,10 @@ public class MenuTests : Game
     [Fact]
     public void J2_new_game_resets_tasks_and_cash_and_loads_the_book()
     {
-        Add<ActivityCollection>().saveGameImage = Make("SaveImage");
+        ActivityCollection tasks = Add<ActivityCollection>();
+        tasks.saveGameImage = Make("SaveImage");
+        tasks.taskName = Label();
+        tasks.taskText = Label();
         BuildMenu();
         ActivityCollection.setTaskCompleted("find_cemetery_key");
         InventoryCollection.cash = 120;
