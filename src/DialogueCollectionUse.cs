@@ -33,6 +33,7 @@ public class DialogueCollectionUse : MonoBehaviour {
             dialoguePositionIndex++;
         } else {
             CancelInvoke();
+            dialoguePositionIndex=0;
             dialoguePanel.SetActive(false);
         }
     }

@@ -34,7 +34,7 @@ public class OlderDialogueTests : Game
     [InlineData(typeof(DialogueCollectionVoice), "Doktor: Dobrý deň, ako Vám pomôžem?", "Ja: Ďakujem.")]
     [InlineData(typeof(DialogueAction), "Doktor: Dobrý deň, ako Vám pomôžem?", "Ja: Ďakujem.")]
     [InlineData(typeof(DialogueAction2), "Doktor2: Dobrý deň, ako Vám pomôžem?2", "Ja2: Ďakujem.2")]
-    public void J34_E_shows_four_lines_five_seconds_apart_then_the_panel_closes(Type type, string first, string last)
+    public void J34_E_shows_four_lines_five_seconds_apart_then_the_panel_closes_and_E_starts_again(Type type, string first, string last)
     {
         Talker(type, "Doctor");
         Tap(KeyCode.E);
@@ -46,6 +46,8 @@ public class OlderDialogueTests : Game
         Wait(5f);
         Assert.False(panel.activeSelf);
         Assert.Equal(type != typeof(DoctorDialogueController), blood.gameObject.activeSelf);
+        Tap(KeyCode.E);
+        Assert.StartsWith(first, line.text);
     }
 
     [Theory]
