@@ -82,11 +82,9 @@ public class CarTests : Game
         Text speed = (Text)type.GetField("displaySpeed").GetValue(car);
         GameObject lamp = (GameObject)type.GetField("BackLightLeft").GetValue(car);
         Hold(KeyCode.W, 25);
-        Input.Press(KeyCode.Space);
-        Engine.Frame(0.1f);
+        Hold(KeyCode.Space, 1);
         Assert.True(lamp.activeSelf);
         Assert.Equal(braked, speed.text);
-        Input.Release(KeyCode.Space);
         Engine.Frame(0.1f);
         Assert.False(lamp.activeSelf);
 

@@ -8,6 +8,14 @@ public class RacingTests : Game
 {
     GameObject car;
 
+    static void Tasks()
+    {
+        ActivityCollection tasks = Add<ActivityCollection>();
+        tasks.saveGameImage = Make("SaveImage");
+        tasks.taskName = Label();
+        tasks.taskText = Label();
+    }
+
     void DriveTo(Vector3 position)
     {
         car.transform.position = position;
@@ -46,7 +54,7 @@ public class RacingTests : Game
 
     StartFinishController BuildTrack()
     {
-        Add<ActivityCollection>().saveGameImage = Make("SaveImage");
+        Tasks();
         car = Make("Car", "RacingCar");
         Box(car, new Vector3(0, 0, -10));
         StartFinishController start = Make("Start").AddComponent<StartFinishController>();
@@ -55,10 +63,10 @@ public class RacingTests : Game
         start.priceShow = Label();
         start.pricePanel = Make("PricePanel");
         start.canvas = Make("Canvas");
-        Box(Make("C1").AddComponent<ControlCheckpointController>().gameObject, new Vector3(10, 0, 0), true);
-        Box(Make("C2").AddComponent<ControlCheckpointController2>().gameObject, new Vector3(20, 0, 0), true);
-        Box(Make("C3").AddComponent<ControlCheckpointController3>().gameObject, new Vector3(30, 0, 0), true);
-        Box(Make("C4").AddComponent<ControlCheckpointController4>().gameObject, new Vector3(40, 0, 0), true);
+        Box(Add<ControlCheckpointController>().gameObject, new Vector3(10, 0, 0), true);
+        Box(Add<ControlCheckpointController2>().gameObject, new Vector3(20, 0, 0), true);
+        Box(Add<ControlCheckpointController3>().gameObject, new Vector3(30, 0, 0), true);
+        Box(Add<ControlCheckpointController4>().gameObject, new Vector3(40, 0, 0), true);
         InventoryCollection.language = 2;
         Engine.Frame(0.5f);
         return start;
@@ -109,7 +117,7 @@ public class RacingTests : Game
         PlayerMove.playerPositionX = 7;
         loading.SaveDataTofile(0);
         PlayerMove.playerPositionX = 99;
-        Add<ActivityCollection>().saveGameImage = Make("SaveImage");
+        Tasks();
         RacingController racing = Add<RacingController>();
         racing.canvasRacing = Add<Canvas>("CanvasRacing").gameObject;
         racing.canvasLoading = loading.gameObject;
