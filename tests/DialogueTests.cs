@@ -16,10 +16,7 @@ public class DialogueTests : Game
     // The task list with these tasks done, the main camera looking at a person with this tag, and the talker.
     MonoBehaviour Talker(Type type, string tag, string done = "", float distance = 3f)
     {
-        ActivityCollection tasks = Add<ActivityCollection>();
-        tasks.saveGameImage = Make("SaveImage");
-        tasks.taskName = Label(); tasks.taskText = Label(); tasks.saveGameText = Label();
-        tasks.canvasLoading = Add<SaveGameSystem>("CanvasLoading").gameObject;
+        TaskPanel();
         Engine.Frame(0.1f);
         foreach (string task in done.Split(' ', StringSplitOptions.RemoveEmptyEntries)) ActivityCollection.setTaskCompleted(task);
         Camera camera = MainCamera(Vector3.zero);
@@ -58,6 +55,19 @@ public class DialogueTests : Game
             Engine.Frame(0.1f);
         }
         if (items.Length > 0) Tap(KeyCode.Alpha1);
+    }
+
+    // The desk with its cameras, canvas, sitting character and diary; the inventory holds the item, chosen.
+    MonoBehaviour Desk(Type type, string item)
+    {
+        MonoBehaviour desk = Talker(type, "deskHouse");
+        Set(desk, "firstPerson", Camera.main);
+        Set(desk, "deskPerson", Add<Camera>("DeskCamera"));
+        Set(desk, "canvasGame", Make("CanvasGame"));
+        Set(desk, "sitCharacter", Make("Sitting"));
+        Set(desk, "diaryOnTheDesk", Make("DiaryOnDesk"));
+        Inventory(item);
+        return desk;
     }
 
     static bool Done(string task) => ActivityCollection.checkIsTaskComleted(task);
@@ -142,13 +152,7 @@ public class DialogueTests : Game
     [Fact]
     public void J27_diary_is_read_at_the_desk_and_used_up()
     {
-        DeskController desk = Talker<DeskController>("deskHouse");
-        desk.firstPerson = Camera.main;
-        desk.deskPerson = Add<Camera>("DeskCamera");
-        desk.canvasGame = Make("CanvasGame");
-        desk.sitCharacter = Make("Sitting");
-        desk.diaryOnTheDesk = Make("DiaryOnDesk");
-        Inventory("diary");
+        DeskController desk = (DeskController)Desk(typeof(DeskController), "diary");
         Tap(KeyCode.E);
         Assert.True(desk.deskPerson.enabled && !desk.firstPerson.enabled && desk.sitCharacter.activeSelf);
         Assert.Equal(" Hľadám .. hľadám .. no nevidím nič zvláštne..", line.text);
@@ -272,13 +276,7 @@ public class DialogueTests : Game
     [Fact]
     public void J33_final_page_is_read_used_up_and_the_credits_load()
     {
-        Desk2Controller desk = Talker<Desk2Controller>("deskHouse");
-        desk.firstPerson = Camera.main;
-        desk.deskPerson = Add<Camera>("DeskCamera");
-        desk.canvasGame = Make("CanvasGame");
-        desk.sitCharacter = Make("Sitting");
-        desk.diaryOnTheDesk = Make("DiaryOnDesk");
-        Inventory("diary_page");
+        Desk(typeof(Desk2Controller), "diary_page");
         Cursor.lockState = CursorLockMode.Locked;
         Cursor.visible = false;
         Tap(KeyCode.E);

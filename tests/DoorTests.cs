@@ -46,18 +46,10 @@ public class DoorTests : Game
     static bool Shows(Animator[] doors, string states) =>
         doors.Zip(states.Split(','), (door, state) => door.GetCurrentAnimatorStateInfo(0).IsName(state)).All(shown => shown);
 
-    static void Tasks()
-    {
-        ActivityCollection tasks = Add<ActivityCollection>();
-        tasks.saveGameImage = Make("SaveImage");
-        tasks.taskName = Label();
-        tasks.taskText = Label();
-    }
-
     [Fact]
     public void J35_house_key_opens_the_house_door_once_then_E_closes_and_opens_it()
     {
-        Tasks();
+        TaskPanel();
         Animator[] door = Door(typeof(doorOpen));
         InventoryCollection.activeItem = "house_key";
         InventoryCollection.activeItemIndex = 3;
@@ -83,7 +75,7 @@ public class DoorTests : Game
     [Fact]
     public void J35_house_door_stays_shut_without_the_key()
     {
-        Tasks();
+        TaskPanel();
         Animator[] door = Door(typeof(doorOpen));
         InventoryCollection.activeItem = "cemetery_key";
         Walk(0);

@@ -86,6 +86,16 @@ public abstract class Game : IDisposable
         return camera;
     }
 
+    // The task panel as the game scene holds it, with its save notice and the loading canvas's SaveGameSystem.
+    protected static ActivityCollection TaskPanel()
+    {
+        ActivityCollection tasks = Add<ActivityCollection>();
+        tasks.saveGameImage = Make("SaveImage");
+        tasks.taskName = Label(); tasks.taskText = Label(); tasks.saveGameText = Label();
+        tasks.canvasLoading = Add<SaveGameSystem>("CanvasLoading").gameObject;
+        return tasks;
+    }
+
     protected static AudioClip[] Clips(int count)
     {
         AudioClip[] clips = new AudioClip[count];

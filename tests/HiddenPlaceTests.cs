@@ -19,7 +19,7 @@ public class HiddenPlaceTests : Game
     [Fact]
     public void J46_escape_closes_the_canvas_and_going_saves_slot_0_and_loads_the_fight()
     {
-        Add<ActivityCollection>().saveGameImage = Make("SaveImage");
+        TaskPanel();
         GoHidenPlaceController go = Add<GoHidenPlaceController>();
         go.canvashidenPlace = Add<Canvas>().gameObject;
         go.canvasGame = Make("CanvasGame");
@@ -154,7 +154,7 @@ public class HiddenPlaceTests : Game
 
     static DiaryPageEnterController WayOut()
     {
-        Add<ActivityCollection>().saveGameImage = Make("SaveImage");
+        TaskPanel();
         DiaryPageEnterController way = Add<DiaryPageEnterController>();
         Box(way.gameObject, Vector3.zero, true);
         way.canvasHidenPlace = Add<Canvas>().gameObject;

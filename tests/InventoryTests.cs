@@ -55,16 +55,6 @@ public class InventoryTests : Game
     static void AssertSelected(string item, int index) =>
         Assert.Equal((item, index), (InventoryCollection.activeItem, InventoryCollection.activeItemIndex));
 
-    static ActivityCollection Tasks()
-    {
-        ActivityCollection tasks = Add<ActivityCollection>();
-        tasks.saveGameImage = Make("SaveImage");
-        tasks.taskName = Label(); tasks.taskText = Label(); tasks.saveGameText = Label();
-        tasks.canvasLoading = Make("CanvasLoading");
-        tasks.canvasLoading.AddComponent<SaveGameSystem>();
-        return tasks;
-    }
-
     // A trigger at x = -5 with a box tagged visitor standing in it.
     static T Trigger<T>(string visitor = "FirstPerson") where T : Component
     {
@@ -364,7 +354,7 @@ public class InventoryTests : Game
     public void J22_the_gate_opens_only_with_the_key_active_uses_it_up_and_then_opens_on_E()
     {
         Build();
-        Tasks();
+        TaskPanel();
         Grant("cemetery_key");
         GateOpenController gate = Trigger<GateOpenController>();
         gate.itemUseName = "cemetery_key";
@@ -386,7 +376,7 @@ public class InventoryTests : Game
     [Fact]
     public void J22_the_first_person_entering_the_check_zone_completes_the_key_task_and_autosaves()
     {
-        ActivityCollection tasks = Tasks();
+        ActivityCollection tasks = TaskPanel();
         Trigger<CemeteryCheckZone>("Dog");
         Frames(2);
         Assert.False(ActivityCollection.checkIsTaskComleted("find_cemetery_key"));
@@ -407,7 +397,7 @@ public class InventoryTests : Game
     public void J22_the_fence_hint_shows_between_300_and_320_seconds_while_the_key_task_is_open(int tenSeconds, int language, bool keyFound, string hint)
     {
         InventoryCollection.language = language;
-        Tasks();
+        TaskPanel();
         CemeteryTimeController timer = Add<CemeteryTimeController>();
         timer.info = Label();
         Engine.Frame(0f);

@@ -45,10 +45,7 @@ public class MenuTests : Game
     [Fact]
     public void J2_new_game_resets_tasks_and_cash_and_loads_the_book()
     {
-        ActivityCollection tasks = Add<ActivityCollection>();
-        tasks.saveGameImage = Make("SaveImage");
-        tasks.taskName = Label();
-        tasks.taskText = Label();
+        TaskPanel();
         BuildMenu();
         ActivityCollection.setTaskCompleted("find_cemetery_key");
         InventoryCollection.cash = 120;

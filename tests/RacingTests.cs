@@ -8,14 +8,6 @@ public class RacingTests : Game
 {
     GameObject car;
 
-    static void Tasks()
-    {
-        ActivityCollection tasks = Add<ActivityCollection>();
-        tasks.saveGameImage = Make("SaveImage");
-        tasks.taskName = Label();
-        tasks.taskText = Label();
-    }
-
     void DriveTo(Vector3 position)
     {
         car.transform.position = position;
@@ -54,7 +46,7 @@ public class RacingTests : Game
 
     StartFinishController BuildTrack()
     {
-        Tasks();
+        TaskPanel();
         car = Make("Car", "RacingCar");
         Box(car, new Vector3(0, 0, -10));
         StartFinishController start = Make("Start").AddComponent<StartFinishController>();
@@ -117,7 +109,7 @@ public class RacingTests : Game
         PlayerMove.playerPositionX = 7;
         loading.SaveDataTofile(0);
         PlayerMove.playerPositionX = 99;
-        Tasks();
+        TaskPanel();
         RacingController racing = Add<RacingController>();
         racing.canvasRacing = Add<Canvas>("CanvasRacing").gameObject;
         racing.canvasLoading = loading.gameObject;

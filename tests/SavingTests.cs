@@ -17,11 +17,8 @@ public class SavingTests : Game
     // A scene with the task panel, the loading canvas's SaveGameSystem, the player and a coin to pick up.
     void BuildScene()
     {
-        tasks = Add<ActivityCollection>();
-        tasks.saveGameImage = Make("SaveImage");
-        tasks.taskName = Label(); tasks.taskText = Label(); tasks.saveGameText = Label();
-        tasks.canvasLoading = Make("CanvasLoading");
-        saves = tasks.canvasLoading.AddComponent<SaveGameSystem>();
+        tasks = TaskPanel();
+        saves = tasks.canvasLoading.GetComponent<SaveGameSystem>();
         player = Make("Player");
         player.AddComponent<CharacterController>();
         player.AddComponent<PlayerMove>().playerObject = player;

@@ -1,6 +1,4 @@
 // The stand-in for Unity: screen things, animation and sound. Nothing is drawn or heard.
-using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -8,8 +6,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
     }
-
-    public class MeshRenderer : Renderer { }
 
     public sealed class Sprite : Object { }
 

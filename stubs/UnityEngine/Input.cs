@@ -96,7 +96,6 @@ namespace UnityEngine
 
         public static int width { get; private set; }
         public static int height { get; private set; }
-        public static bool fullScreen { get; private set; }
         public static Resolution[] resolutions => (Resolution[])modes.Clone();
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
 
@@ -104,7 +103,6 @@ namespace UnityEngine
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
 
         internal static void Reset() => SetResolution(1920, 1080, true);

@@ -72,8 +72,6 @@ namespace UnityEngine
         bool active = true;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -253,11 +251,6 @@ namespace UnityEngine
         {
             foreach (Invocation i in Engine.invokes) if (i.owner == (object)this) i.cancelled = true;
         }
-
-        public void CancelInvoke(string methodName)
-        {
-            foreach (Invocation i in Engine.invokes) if (i.owner == (object)this && i.method == methodName) i.cancelled = true;
-        }
     }
 
     public sealed class Coroutine { }
@@ -270,7 +263,7 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -309,8 +302,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward => rotation * new Vector3(0, 0, 1);
         public Vector3 right => rotation * new Vector3(1, 0, 0);
-        public Vector3 up => rotation * new Vector3(0, 1, 0);
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         internal Vector3 lossyScale
@@ -336,12 +327,9 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-        public void Translate(Vector3 translation) => position += rotation * translation;
+        public void Translate(float x, float y, float z) => position += rotation * new Vector3(x, y, z);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
         public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         internal override Component Clone(GameObject to) => throw new InvalidOperationException();
     }

@@ -55,11 +55,10 @@ namespace UnityEngine
     {
         public float height = 2f;
         public float radius = 0.5f;
-        public Vector3 center;
         public bool isGrounded { get; private set; }
 
         internal override void Bounds(out Vector3 min, out Vector3 max) =>
-            Box(transform.position + center, new Vector3(radius, height / 2f, radius), out min, out max);
+            Box(transform.position, new Vector3(radius, height / 2f, radius), out min, out max);
 
         public void Move(Vector3 motion)
         {
@@ -78,8 +77,6 @@ namespace UnityEngine
             transform.position += motion;
         }
     }
-
-    public struct WheelHit { }
 
     public class WheelCollider : Collider
     {
@@ -173,8 +170,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
-
         public static Camera main
         {
             get
@@ -187,7 +182,7 @@ namespace UnityEngine
 
         public Ray ViewportPointToRay(Vector3 position)
         {
-            float tan = (float)Math.Tan(fieldOfView * Math.PI / 360.0), aspect = (float)Screen.width / Screen.height;
+            float tan = (float)Math.Tan(60.0 * Math.PI / 360.0), aspect = (float)Screen.width / Screen.height;
             Vector3 local = new Vector3((position.x * 2f - 1f) * tan * aspect, (position.y * 2f - 1f) * tan, 1f);
             return new Ray(transform.position, transform.rotation * local);
         }

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 
 namespace UnityEngine.UI
 {
-    public class Graphic : Behaviour { }
-
-    public class Text : Graphic
+    public class Text : Behaviour
     {
         public string text = "";
     }
 
-    public class Image : Graphic
+    public class Image : Behaviour
     {
         public Sprite sprite;
     }
@@ -20,8 +18,6 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text;
-            public OptionData() { }
-            public OptionData(string text) { this.text = text; }
         }
 
         public List<OptionData> options = new List<OptionData>();
