@@ -47,7 +47,7 @@ public class ActivityCollection : MonoBehaviour
     /*Metóda zisťuje stav konkrétnej úlohy*/
     public static bool checkIsTaskComleted(string taskVariable)
     {
-        return activityItems.Find(obj => obj.taskVariable == taskVariable).isCompleted;
+        return activityItems.Exists(obj => obj.taskVariable == taskVariable && obj.isCompleted);
     }
 
     /*Metóda nastaví konkrétnu úlohu ako Dokončenú*/

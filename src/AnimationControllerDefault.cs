@@ -125,6 +125,7 @@ public class AnimationControllerDefault : MonoBehaviour
                     dialogueItem.Clear();
                     loadDialogueItems();
                     dialoguePanel.SetActive(true);
+                    StopAllCoroutines();
                     StartCoroutine(getDialogue());
                 }
             }

@@ -21,12 +21,13 @@ public class Dialogue : MonoBehaviour
     void Update()
     {
         RaycastHit hit;
-        if (Input.GetKeyDown(KeyCode.E))
+        if (Input.GetKeyDown(KeyCode.E) && !panel.activeSelf)
         {
             if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 2f))
             {
                 if (hit.collider.gameObject.tag == "Blondina")
                 {
+                    totalSeconds = 0;
                     InvokeRepeating("dialogueBlonde", 0f, 1f);
                 }
             }        

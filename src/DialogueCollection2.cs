@@ -42,7 +42,7 @@ public class DialogueCollection2 : MonoBehaviour {
     }
 
     void OnTriggerStay (Collider other){
-        if(Input.GetKeyDown(KeyCode.E)){
+        if(Input.GetKeyDown(KeyCode.E) && !dialoguePanel.activeSelf){
             float setSize = getSizeSecond();
             dialoguePanel.SetActive(true);
             InvokeRepeating("getDialogue",0, setSize);

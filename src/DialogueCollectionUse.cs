@@ -38,10 +38,15 @@ public class DialogueCollectionUse : MonoBehaviour {
         }
     }
     float getSizeSecond(){
-        return Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/5);
+        float size = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/5);
+        if(size < 1){
+            size = 1;
+        }
+        return size;
     }
 
     public void dialogueStart(){
+        if(dialoguePositionIndex > 0) return;
         float setSize = getSizeSecond();
         dialoguePanel.SetActive(true);
         InvokeRepeating("getDialogue",0, setSize);

@@ -26,10 +26,10 @@ public class DialogueCollectionVoice : MonoBehaviour {
             addDialogue("Doktor", "Áno, samozrejme hneď to bude.");
             addDialogue("Ja", "Ďakujem.");
         } else {
-            addDialogue("Doctor", "Dobrý deň, ako Vám pomôžem?");
-            addDialogue("My", "Krvácam vedeli by ste ma ošetriť?");
-            addDialogue("Doctor", "Áno, samozrejme hneď to bude.");
-            addDialogue("My", "Ďakujem.");
+            addDialogue("Doctor", "Good day, how i can help you?");
+            addDialogue("My", "I am bleeding.. You can help me?");
+            addDialogue("Doctor", "Yes of course.");
+            addDialogue("My", "Thanks.");
         }
         
     }
@@ -54,7 +54,7 @@ public class DialogueCollectionVoice : MonoBehaviour {
     }
 
     void OnTriggerStay (Collider other){
-        if(Input.GetKeyDown(KeyCode.E)){
+        if(Input.GetKeyDown(KeyCode.E) && !dialoguePanel.activeSelf){
             float setSize = getSizeSecond();
             dialoguePanel.SetActive(true);
             InvokeRepeating("getDialogue",0, setSize);

@@ -67,6 +67,7 @@ public class DialogueDefault : MonoBehaviour {
                     dialogueItem.Clear();
                     loadDialogueItems();
                     dialoguePanel.SetActive(true);
+                    StopAllCoroutines();
                     StartCoroutine(getDialogue());
 
                 }

@@ -55,7 +55,7 @@ public class DoctorDialogueController : MonoBehaviour
         if(dialogueItem.ToArray().Length > dialoguePositionIndex)
         {
 
-            showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson+": "+dialogueItem[dialoguePositionIndex].textDialogue+":"+sizeSecond.ToString();
+            showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson+": "+dialogueItem[dialoguePositionIndex].textDialogue;
             audioShootSource.PlayOneShot(shoot[dialoguePositionIndex],10.0f);
             dialoguePositionIndex++;
             if(dialoguePositionIndex < dialogueItem.Count)
@@ -81,7 +81,7 @@ public class DoctorDialogueController : MonoBehaviour
 
     void Update() {
     
-        if(Input.GetKeyDown(KeyCode.E)){
+        if(Input.GetKeyDown(KeyCode.E) && !dialoguePanel.activeSelf){
 
             RaycastHit hit;
             if(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 5.0f)){

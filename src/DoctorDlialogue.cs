@@ -26,11 +26,12 @@ public class DoctorDlialogue : MonoBehaviour
     void Update()
     {
         RaycastHit hit;
-        if (Input.GetKeyDown(KeyCode.E) && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 5))
+        if (Input.GetKeyDown(KeyCode.E) && !panel.activeSelf && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 5))
         {
 
             if (hit.collider.gameObject.tag == "Doctor")
             {
+                totalSeconds = 0;
                 InvokeRepeating("dialogueDoctor", 0, 1);
             }
 

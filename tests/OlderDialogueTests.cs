@@ -51,9 +51,33 @@ public class OlderDialogueTests : Game
     }
 
     [Theory]
+    [InlineData(typeof(DoctorDlialogue), "Ja: Krvácam")]
+    [InlineData(typeof(DoctorDialogueController), "Doktor: Dobrý deň")]
+    [InlineData(typeof(DialogueCollectionVoice), "Doktor: Dobrý deň")]
+    [InlineData(typeof(DialogueAction), "Doktor: Dobrý deň")]
+    public void J34_E_again_during_the_talk_does_not_hurry_the_lines(Type type, string shown)
+    {
+        Talker(type, "Doctor");
+        Tap(KeyCode.E);
+        Wait(1f);
+        Tap(KeyCode.E);
+        Wait(3f);
+        Assert.StartsWith(shown, line.text);
+    }
+
+    [Fact]
+    public void J34_voiced_talk_is_in_English_when_English_is_chosen()
+    {
+        InventoryCollection.language = 2;
+        Talker(typeof(DialogueCollectionVoice), "Doctor");
+        Tap(KeyCode.E);
+        Assert.Equal("Doctor: Good day, how i can help you?", line.text);
+    }
+
+    [Theory]
     [InlineData(typeof(DoctorDlialogue), "Doctor", "Doctor: Dobrý deň, ako Vám pomôžem?", "Ja: Krvácam vedeli by ste ma osterit?", "Doktor: Samozrejme, dúfam už budete v poriadku.")]
     [InlineData(typeof(Dialogue), "Blondina", "Blondina: Ahoj, ako sa máš?", "Ja: Ale dobre a ty?", "Blondina: Ja tiež dobre.")]
-    public void J34_fixed_timeline_shows_lines_at_0_3_and_5_seconds_and_hides_the_Panel_after_9(Type type, string tag, string at0, string at3, string at5)
+    public void J34_fixed_timeline_shows_lines_at_0_3_and_5_seconds_and_hides_the_Panel_after_9_then_E_starts_again(Type type, string tag, string at0, string at3, string at5)
     {
         Talker(type, tag);
         Tap(KeyCode.E);
@@ -69,6 +93,8 @@ public class OlderDialogueTests : Game
         Assert.False(panel.activeSelf);
         Assert.Equal("", line.text);
         Assert.Equal(type == typeof(Dialogue), blood.gameObject.activeSelf);
+        Tap(KeyCode.E);
+        Assert.Equal(at0, line.text);
     }
 
     [Theory]
