@@ -126,6 +126,7 @@ public class AnimationControllerDefault : MonoBehaviour
                     loadDialogueItems();
                     dialoguePanel.SetActive(true);
                     StopAllCoroutines();
+                    dialoguePositionIndex = 0;
                     StartCoroutine(getDialogue());
                 }
             }

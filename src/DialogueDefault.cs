@@ -68,6 +68,7 @@ public class DialogueDefault : MonoBehaviour {
                     loadDialogueItems();
                     dialoguePanel.SetActive(true);
                     StopAllCoroutines();
+                    dialoguePositionIndex=0;
                     StartCoroutine(getDialogue());
 
                 }
