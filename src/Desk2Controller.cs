@@ -176,6 +176,7 @@ public class Desk2Controller : MonoBehaviour
                 loadDialogueItems();
                 dialoguePanel.SetActive(true);
                 StopAllCoroutines();
+                dialoguePositionIndex = 0;
                 StartCoroutine(getDialogue());
 
             }

@@ -147,6 +147,7 @@ public class FireplaceController : MonoBehaviour
                     dialoguePanel.SetActive(true);
 
                     StopAllCoroutines();
+                    this.dialoguePositionIndex = 0;
                     StartCoroutine(getDialogue());
 
                 }
@@ -157,6 +158,7 @@ public class FireplaceController : MonoBehaviour
 
                     dialoguePanel.SetActive(true);
                     StopAllCoroutines();
+                    this.dialoguePositionIndex = 0;
                     StartCoroutine(getDialogue());
 
                 }

@@ -211,6 +211,7 @@ public class GunshopCharacterController : MonoBehaviour
                         dialoguePanel.SetActive(true);
                         
                         StopAllCoroutines();
+                        dialoguePositionIndex = 0;
                         StartCoroutine(getDialogue());
                     }else 
                     {
@@ -223,6 +224,7 @@ public class GunshopCharacterController : MonoBehaviour
                             dialoguePanel.SetActive(true);
                         
                             StopAllCoroutines();
+                            dialoguePositionIndex = 0;
                             StartCoroutine(getDialogue());
 
                         }

@@ -166,7 +166,7 @@ public class KeyserviceDialogueController : MonoBehaviour
 
         dialoguePositionIndex = 0;
 
-        if (InventoryCollection.activeItem == "broken_key")
+        if (InventoryCollection.activeItem == "broken_key" && InventoryCollection.cash >= 2)
         {
 
             InventoryCollection.isDeleteItemIndex = true;
@@ -212,10 +212,18 @@ public class KeyserviceDialogueController : MonoBehaviour
                         {
 
                             dialogueItem.Clear();
-                            loadDialogueItems();
+                            if (InventoryCollection.cash >= 2)
+                            {
+                                loadDialogueItems();
+                            }
+                            else
+                            {
+                                loadDialogueItemsNoMoney();
+                            }
                             dialoguePanel.SetActive(true);
 
                             StopAllCoroutines();
+                            dialoguePositionIndex = 0;
                             StartCoroutine(getDialogue());
 
                         }
@@ -227,6 +235,7 @@ public class KeyserviceDialogueController : MonoBehaviour
                             dialoguePanel.SetActive(true);
 
                             StopAllCoroutines();
+                            dialoguePositionIndex = 0;
                             StartCoroutine(getDialogue());
                         }
 

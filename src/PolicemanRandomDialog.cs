@@ -113,6 +113,7 @@ public class PolicemanRandomDialog : MonoBehaviour
                 loadDialogueItems();
                 dialoguePanel.SetActive(true);
                 StopAllCoroutines();
+                dialoguePositionIndex = 0;
                 StartCoroutine(getDialogue());
 
             }

@@ -117,6 +117,7 @@ public class SalesmanRandomDialogueController : MonoBehaviour
                     dialoguePanel.SetActive(true);
 
                     StopAllCoroutines();
+                    dialoguePositionIndex = 0;
                     StartCoroutine(getDialogue());
                 }
             }

@@ -196,6 +196,7 @@ public class TireshopCharacterController : MonoBehaviour
                         dialoguePanel.SetActive(true);
 
                         StopAllCoroutines();
+                        dialoguePositionIndex = 0;
                         StartCoroutine(getDialogue());
                     }
                     else
@@ -209,6 +210,7 @@ public class TireshopCharacterController : MonoBehaviour
                             dialoguePanel.SetActive(true);
 
                             StopAllCoroutines();
+                            dialoguePositionIndex = 0;
                             StartCoroutine(getDialogue());
                         }
 

@@ -127,6 +127,21 @@ public class DialogueTests : Game
     }
 
     [Fact]
+    public void J25_key_service_with_less_than_two_coins_makes_no_copy()
+    {
+        KeyserviceDialogueController keyman = Talker<KeyserviceDialogueController>("DialogueKeyman");
+        keyman.newKey = Item("house_key", false);
+        InventoryCollection.cash = 1;
+        Inventory("broken_key");
+        Tap(KeyCode.E);
+        Wait(40, 0.5f);
+        Assert.Equal("Ja: Nie, prídem keď zoženiem.", line.text);
+        Assert.Equal("broken_key", inventory.slot1name.text);
+        Assert.Equal(1, InventoryCollection.cash);
+        Assert.False(Done("find_key_service"));
+    }
+
+    [Fact]
     public void J26_bed_shows_the_sleeping_canvas_from_the_bed_camera_then_returns_to_play()
     {
         InventoryCollection.language = 2;
