@@ -114,6 +114,7 @@ public class BankerDialogueController : MonoBehaviour
                 loadDialogueItems();
                 dialoguePanel.SetActive(true);
                 StopAllCoroutines();
+                dialoguePositionIndex = 0;
                 StartCoroutine(getDialogue());
                 
             }

@@ -180,6 +180,7 @@ public class BedController : MonoBehaviour
                 
                 
                 StopAllCoroutines();
+                dialoguePositionIndex = 0;
                 StartCoroutine(getDialogue());
 
             }

@@ -158,6 +158,7 @@ public class BoyDialogController : MonoBehaviour
                 dialoguePanel.SetActive(true);
 
                 StopAllCoroutines();
+                this.dialoguePositionIndex = 0;
                 StartCoroutine(getDialogue());
             }
 

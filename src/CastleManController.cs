@@ -246,6 +246,7 @@ public class CastleManController : MonoBehaviour
                     dialoguePanel.SetActive(true);
 
                     StopAllCoroutines();
+                    this.dialoguePositionIndex = 0;
                     StartCoroutine(getDialogue());
 
                     set_complete_task = "find_castle";
@@ -277,6 +278,7 @@ public class CastleManController : MonoBehaviour
 
                     dialoguePanel.SetActive(true);
                     StopAllCoroutines();
+                    this.dialoguePositionIndex = 0;
                     StartCoroutine(getDialogue());
 
                 }

@@ -159,6 +159,7 @@ public class DeskController : MonoBehaviour
                     
                     dialoguePanel.SetActive(true);
                     StopAllCoroutines();
+                    dialoguePositionIndex = 0;
                     StartCoroutine(getDialogue());
                 }
             }

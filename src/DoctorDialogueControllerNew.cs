@@ -158,6 +158,7 @@ public class DoctorDialogueControllerNew : MonoBehaviour
                 dialoguePanel.SetActive(true);
 
                 StopAllCoroutines();
+                this.dialoguePositionIndex = 0;
                 StartCoroutine(getDialogue());
             }
         }

@@ -149,6 +149,7 @@ public class PoliceDialogueController : MonoBehaviour
                     loadDialogueItems();
                     dialoguePanel.SetActive(true);
                     StopAllCoroutines();
+                    dialoguePositionIndex = 0;
                     StartCoroutine(getDialogue());
 
                 }

@@ -111,6 +111,7 @@ public class PoliceDontDisturbController : MonoBehaviour {
                 loadDialogueItems();
                 dialoguePanel.SetActive(true);
                 StopAllCoroutines();
+                dialoguePositionIndex = 0;
                 StartCoroutine(getDialogue());
 
             }
