@@ -19,7 +19,7 @@ public class FreeLookController : MonoBehaviour
     {
         Vector3 rot = transform.localRotation.eulerAngles;
         rotY = rot.y;
-        rotX = rot.x;
+        rotX = rot.x > 180 ? rot.x - 360 : rot.x;
         Cursor.visible = false;
     }
     

@@ -89,7 +89,7 @@ public class MyCarController : MonoBehaviour
         }
 
         // Releasing W coasts down 0.44 per frame, so 10 becomes 9.56. This can dip below zero (0.3
-        // - 0.44 = -0.14), which the clamp below zeroes when no driving key is held.
+        // - 0.44 = -0.14), which the clamp below zeroes.
         if (Input.GetKey(KeyCode.W) && runSpeed < maxSpeed)
         {
             runSpeed += acelerationSpeed;
@@ -192,7 +192,7 @@ public class MyCarController : MonoBehaviour
            
         }
 
-        if (!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D) && runSpeed < 0.5f){
+        if (runSpeed < 0 || !Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D) && runSpeed < 0.5f){
             runSpeed = 0;
         }
         
@@ -279,15 +279,15 @@ public class MyCarController : MonoBehaviour
 
 
 
-        // Without W and outside reverse, runSpeed is added again: coasting at 10 with axis 1 moves
-        // 20 units per second, versus 10 with W held.
+        // Without W and outside reverse, the car coasts forward at runSpeed: 10 units per second at
+        // speed 10, as with W held, and also before any W press (axis 0).
         float translation = axis * runSpeed;
         float rotation = Input.GetAxis("Horizontal") * rotationSpeed;
 
         if(!Input.GetKey(KeyCode.W)){
             if(axis != -1){
                 if(runSpeed > 0){
-                    translation += runSpeed;
+                    translation = runSpeed;
                 }
                 
             }

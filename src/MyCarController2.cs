@@ -180,9 +180,9 @@ public class MyCarController2 : MonoBehaviour
             displaySpeed.text = "Speed: " + displayResult + " km/h";
         }
 
-        // Zeroes leftovers under 0.5, including small negatives the 0.44 step can leave (0.3 →
-        // -0.14), but only with W, S, A and D all up.
-        if (!Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D) && runSpeed < 0.5f){
+        // Zeroes the small negatives the 0.44 step can leave (0.3 → -0.14), and leftovers under
+        // 0.5 with W, S, A and D all up.
+        if (runSpeed < 0 || !Input.GetKey(KeyCode.W) && !Input.GetKey(KeyCode.S) && !Input.GetKey(KeyCode.A) && !Input.GetKey(KeyCode.D) && runSpeed < 0.5f){
             runSpeed = 0;
         }
         
@@ -263,15 +263,15 @@ public class MyCarController2 : MonoBehaviour
 
 
 
-        // When W is up and axis is not -1, runSpeed is added again: coasting at 4 with axis 1
-        // gives 8 units per second, and before any W press (axis 0) it gives 4.
+        // When W is up and axis is not -1, the car coasts forward at runSpeed: 4 units per second
+        // at speed 4, also before any W press (axis 0).
         float translation = axis * runSpeed;
         float rotation = Input.GetAxis("Horizontal") * rotationSpeed;
 
         if(!Input.GetKey(KeyCode.W)){
             if(axis != -1){
                 if(runSpeed > 0){
-                    translation += runSpeed;
+                    translation = runSpeed;
                 }
                 
             }

@@ -185,6 +185,10 @@ public class OpenDoorInfoController : MonoBehaviour
                     cursorTextHitDoor.text = "Police";
                 }
             }
+            else
+            {
+                cursorTextHitDoor.text = "";
+            }
         }
         else
         {

@@ -17,7 +17,7 @@ public class Pickup : MonoBehaviour
             if(Physics.Raycast(transform.position, transform.forward, out hit, pickupRange) && Input.GetButtonDown("Fire1") && hit.collider.tag == "Pick")
             {
                 hit.collider.transform.parent = transform.parent;
-                hit.collider.GetComponent<Rigidbody>().isKinematic = false;
+                hit.collider.GetComponent<Rigidbody>().isKinematic = true;
                 Vector3 pos = transform.position;
                 pos += transform.forward * holdRange;
                 hit.collider.transform.position = pos;

@@ -13,7 +13,7 @@ public class PlayerFirstPersonController : MonoBehaviour
     {
         Vector3 rotation = transform.localRotation.eulerAngles;
         rotateY = rotation.y;
-        rotateX = rotation.x;
+        rotateX = rotation.x > 180 ? rotation.x - 360 : rotation.x;
 
     }
 

@@ -66,6 +66,7 @@ public class RacingController : MonoBehaviour
 
         canvasLoading.SetActive(true);
         StartCoroutine(LoadScene());
+        enabled = false;
 
     }
 

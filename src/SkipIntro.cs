@@ -35,6 +35,7 @@ public class SkipIntro : MonoBehaviour
 
     public void start_game()
     {
+        isSkiped = true;
         StartCoroutine(LoadScene());
     }
 

@@ -46,6 +46,11 @@ public class StartFinishController : MonoBehaviour
 
             if(!start){
                 start = true;
+                time = 0;
+                ControlCheckpointController.checkpoint = false;
+                ControlCheckpointController2.checkpoint2 = false;
+                ControlCheckpointController3.checkpoint3 = false;
+                ControlCheckpointController4.checkpoint4 = false;
                 pricePanel.SetActive(false);
             }else
             {

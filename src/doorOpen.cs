@@ -23,7 +23,7 @@ public class doorOpen : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        if(Input.GetKey(KeyCode.E) || Input.GetKeyDown(KeyCode.Mouse0))
+        if(Input.GetKey(KeyCode.E) || Input.GetKey(KeyCode.Mouse0))
         {
             if(getStateDoor() && lastPress <= Time.time )
             {   

@@ -15,7 +15,7 @@ public class dorrCemeteryController : MonoBehaviour
     void OnTriggerStay(Collider other)
     {
 
-        if (Input.GetKey(KeyCode.E) || Input.GetKeyDown(KeyCode.Mouse0))
+        if (Input.GetKey(KeyCode.E) || Input.GetKey(KeyCode.Mouse0))
         {
             if (isOpen == 0 && getStateDoorLeft() && getStateDoorRight() && lastPress <= Time.time)
             {

@@ -12,7 +12,7 @@ public class freelook : MonoBehaviour
     {
         Vector3 rotation = transform.localRotation.eulerAngles;
         rotY = rotation.y;
-        rotX = rotation.x;
+        rotX = rotation.x > 180 ? rotation.x - 360 : rotation.x;
 
         Cursor.visible = false;
 

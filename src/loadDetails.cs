@@ -16,12 +16,12 @@ public class loadDetails : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        other.gameObject.SetActive(true);
+        foreach (Renderer shown in other.GetComponentsInChildren<Renderer>()) shown.enabled = true;
     }
 
     void OnTriggerExit(Collider other)
     {
-        other.gameObject.SetActive(false);
+        foreach (Renderer shown in other.GetComponentsInChildren<Renderer>()) shown.enabled = false;
     }
 
 }

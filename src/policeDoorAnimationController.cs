@@ -15,7 +15,7 @@ public class policeDoorAnimationController : MonoBehaviour {
     {
 
 
-        if (Input.GetKey(KeyCode.E) || Input.GetKeyDown(KeyCode.Mouse0))
+        if (Input.GetKey(KeyCode.E) || Input.GetKey(KeyCode.Mouse0))
         {
 
             if (getStateDoor() && lastPress <= Time.time)

@@ -69,8 +69,10 @@ public class CarTests : Game
         Hold(KeyCode.W, 25);
         Assert.Equal(fast, speed.text);
         Assert.True(car.transform.position.z > 6);
+        float z = car.transform.position.z;
         Frames(5);
         Assert.Equal(coasting, speed.text);
+        Assert.True(car.transform.position.z - z < 2.5f); // slower than the 5 units per second at the release
     }
 
     [Theory]

@@ -85,6 +85,23 @@ public class DoorTests : Game
         Assert.False(ActivityCollection.checkIsTaskComleted("find_your_home"));
     }
 
+    [Fact]
+    public void Door_hint_shows_on_a_door_within_2_and_is_cleared_on_an_untagged_wall()
+    {
+        OpenDoorInfoController info = Add<OpenDoorInfoController>();
+        info.myCamera = MainCamera(Vector3.zero);
+        info.cursorTextHitDoor = Label();
+        InventoryCollection.language = 2;
+        GameObject door = Make("Door", "DoorItem");
+        Box(door, new Vector3(0, 0, 1.5f));
+        Frames(1);
+        Assert.Equal("Press E or Left click to open", info.cursorTextHitDoor.text);
+        door.SetActive(false);
+        Box(Make("Wall"), new Vector3(0, 0, 1.5f));
+        Frames(1);
+        Assert.Equal("", info.cursorTextHitDoor.text);
+    }
+
     [Theory]
     [InlineData(typeof(doorAnimationController), "doorOpen", "doorClose")]
     [InlineData(typeof(DoorConfectionersController), "open", "close")]

@@ -88,6 +88,20 @@ public class RacingTests : Game
         Assert.Equal(closed, ActivityCollection.checkIsTaskComleted("earn_2000_cash"));
     }
 
+    [Fact]
+    public void J40_the_next_lap_is_timed_from_zero_and_needs_its_checkpoints_again()
+    {
+        StartFinishController start = BuildTrack();
+        Lap(80);
+        DriveTo(new Vector3(0, 0, -10));
+        Lap(40);
+        Assert.Equal("You earn: 3750 cash", start.priceShow.text);
+        Assert.Equal(1875 + 3750, InventoryCollection.cash);
+        DriveTo(new Vector3(0, 0, -10));
+        Lap(40, 2);
+        Assert.Equal(1875 + 3750, InventoryCollection.cash);
+    }
+
     [Theory]
     [InlineData(1, 30)]
     [InlineData(2, 30)]

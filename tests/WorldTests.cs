@@ -116,8 +116,10 @@ public class WorldTests : Game
         GameObject crate = Crate(1.5f);
         Tap(KeyCode.Mouse0);
         Assert.Equal(new Vector3(0, 0, 2), crate.transform.position);
+        Assert.True(crate.GetComponent<Rigidbody>().isKinematic);
         hand.position = new Vector3(1, 0, 0);
         Tap(KeyCode.Mouse0);
+        Assert.False(crate.GetComponent<Rigidbody>().isKinematic);
         hand.position = Vector3.zero;
         Frames(1);
         Assert.Equal(new Vector3(1, 0, 2), crate.transform.position);
@@ -222,19 +224,19 @@ public class WorldTests : Game
     }
 
     [Fact]
-    public void J62_details_entering_the_zone_stay_shown_and_those_leaving_are_hidden()
+    public void J62_details_entering_the_zone_are_shown_and_those_leaving_are_hidden_until_they_come_back()
     {
         GameObject zone = Make("Details");
         Box(zone, Vector3.zero, trigger: true, size: 10);
         zone.AddComponent<loadDetails>();
         GameObject detail = Make("Bench");
         Box(detail, new Vector3(0, 0, 20));
-        Frames(1);
-        detail.transform.position = new Vector3(0, 0, 3);
-        Frames(1);
-        Assert.True(detail.activeSelf);
-        detail.transform.position = new Vector3(0, 0, 20);
-        Frames(1);
-        Assert.False(detail.activeSelf);
+        Renderer look = detail.AddComponent<Renderer>();
+        foreach (float z in new[] { 3f, 20f, 3f })
+        {
+            detail.transform.position = new Vector3(0, 0, z);
+            Frames(1);
+            Assert.Equal(z < 10, detail.activeInHierarchy && look.enabled);
+        }
     }
 }
