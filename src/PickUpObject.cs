@@ -54,7 +54,7 @@ public class PickUpObject : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             RaycastHit hit; 
-            if (Physics.Raycast(transform.position, transform.forward, out hit, 100))
+            if (Physics.Raycast(transform.position, transform.forward, out hit, pickupRange))
             {
                 if (hit.collider.gameObject.tag == "Pick")
                 {

@@ -93,7 +93,9 @@ public class WorldTests : Game
     public void J57_PickUpObject_carries_a_Pick_in_front_of_the_camera_until_the_button_is_let_go()
     {
         Camera camera = MainCamera(Vector3.zero);
-        camera.gameObject.AddComponent<PickUpObject>().distance = 2;
+        PickUpObject hand = camera.gameObject.AddComponent<PickUpObject>();
+        hand.distance = 2;
+        hand.pickupRange = 5;
         GameObject crate = Crate(5);
         Input.Press(KeyCode.Mouse0);
         Frames(2);
