@@ -2,7 +2,7 @@ using UnityEngine;
 
 /*Trieda ktorá reprezentuje Úspech*/
 [System.Serializable]
-public class Achievement : MonoBehaviour
+public class Achievement
 {
     //Či bol úspech splnený alebo nie..
     public bool isCompleted;

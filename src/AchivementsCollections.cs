@@ -8,6 +8,7 @@ public class AchivementsCollections : MonoBehaviour
 
     private void Start()
     {
+        if (achievements.Count > 0) return; //Úspechy už sú v liste z predošlého štartu
         //Do listu úspechov pridáme jeden nový s nasledujúcimi hodnotami..
         achievements.Add(new Achievement(false, "find_5_coconuts", "Find five coconuts", "Nájdi pať kokosov", "Find in the island five coconuts", "Nájdi na ostrove päť kokosov", 0, 5));
     }

@@ -23,6 +23,7 @@ public class ActivityCollection : MonoBehaviour
     void Start()
     {
         saveGameImage.SetActive(false); //Nastaví premennú canvasu na nezobrazovanie
+        if (activityItems.Count > 0) return; //Úlohy už sú v liste (z predošlého štartu alebo nahrané zo save)
 
         //Zapisovanie questov..
         activityItems.Add(new ActivityItem(false, "find_cemetery_key", "Nájdi klúč", "Nájdi klúč od cintorína a dostaň sa von.", "Find key", "Find cemetery key and get out."));
@@ -93,11 +94,11 @@ public class ActivityCollection : MonoBehaviour
     //Podľa nastaveného jazyka sa zobrazí aktuálna úloha
     void Update()
     {
-        if (InventoryCollection.language == 1)
+        if (getLastTask() != null && InventoryCollection.language == 1)
         {
             taskName.text = getLastTask().taskName;
             taskText.text = getLastTask().task;
-        } else
+        } else if (getLastTask() != null)
         {
             taskName.text = getLastTask().taskNameEn;
             taskText.text = getLastTask().taskEn;

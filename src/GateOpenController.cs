@@ -5,9 +5,22 @@ public class GateOpenController : MonoBehaviour {
     public string itemUseName;
     public string itemUseName2;
     public Animator doorCemeteryAni;
+    private bool inTrigger;
+
+    // the trigger is seen on each physics step, the key press once a frame in Update
+    void FixedUpdate()
+    {
+        inTrigger = false;
+    }
 
 	 void OnTriggerStay(Collider other)
     {
+        inTrigger = true;
+    }
+
+    void Update()
+    {
+        if (!inTrigger) return;
         if (InventoryCollection.activeItem == itemUseName || InventoryCollection.activeItem == itemUseName2 )
         {
             if (Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.Mouse0))

@@ -124,6 +124,7 @@ public class Inventory : MonoBehaviour
                     // The key entry and cursor sprite are cleared before the door component is
                     // looked up, so they are cleared even when no CemeteryDoorController is found.
                     inventoryCemeteryKey.SetActive(false);
+                    hasCemeteryKey = false;
                     cursorImage.sprite = imageTransparent;
                     // hit.transform is the hit collider's transform, or the transform of its
                     // attached Rigidbody when it has one, so the controller must sit on that
@@ -298,6 +299,11 @@ public class Inventory : MonoBehaviour
                 cursorText.text = "";
             }
             
+        }
+        else
+        {
+            // No hit within five units clears the hover label as well.
+            cursorText.text = "";
         }
 
         // Pressing 1 selects the cemetery key as the cursor sprite only while hasCemeteryKey is

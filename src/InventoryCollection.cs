@@ -232,6 +232,9 @@ public class InventoryCollection : MonoBehaviour
                 cursorTextHit.text = "";
             }
         }
+        else {
+            cursorTextHit.text = "";
+        }
 
         if(isAdd){
             UpdateInventory();
@@ -306,6 +309,7 @@ public class InventoryCollection : MonoBehaviour
         invetoryItem.RemoveAt(indexRemove);
         invetoryItemSave.RemoveAt(indexRemove);
         activeItem = "";
+        if (activeItemIndex >= invetoryItem.Count) activeItemIndex = 0;
         cursorText.text = "";
         cursorImage.sprite = transparentImage;
 

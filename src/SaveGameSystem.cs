@@ -149,8 +149,15 @@ public class SaveGameSystem : MonoBehaviour
 
         BinaryFormatter bf = new BinaryFormatter();
         bf.Binder = new SaveGameBinder();
-        GameDataSave data = (GameDataSave)bf.Deserialize(file);
-        file.Close();
+        GameDataSave data;
+        try
+        {
+            data = (GameDataSave)bf.Deserialize(file);
+        }
+        finally
+        {
+            file.Close();
+        }
 
         InventoryCollection.setListData(data.invetoryItemSave); 
 

@@ -214,6 +214,18 @@ public class InventoryTests : Game
     }
 
     [Fact]
+    public void J17_after_using_up_the_item_of_the_last_slot_the_wheel_still_selects()
+    {
+        Build();
+        Grant("map", "house_key");
+        Trigger<InvetoryUse>().itemUseName = "house_key";
+        Tap(KeyCode.Alpha2);
+        Tap(KeyCode.E);
+        Scroll(-0.1f);
+        Assert.Equal("sk map", inventory.cursorText.text);
+    }
+
+    [Fact]
     public void J18_setListData_takes_the_saved_items_back_from_the_world_on_the_next_frame()
     {
         Build();

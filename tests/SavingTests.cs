@@ -213,6 +213,21 @@ public class SavingTests : Game
         Assert.Equal(0, InventoryCollection.cash);
     }
 
+    [Fact]
+    public void J11_a_panel_started_again_adds_no_second_set_and_the_last_task_done_stays_shown_and_autosaves()
+    {
+        BuildScene();
+        TaskPanel();
+        Engine.Frame(0.1f);
+        foreach (ActivityItem task in ActivityCollection.getListData().GetRange(0, 16)) ActivityCollection.setTaskCompleted(task.taskVariable);
+        Engine.Frame(0.1f);
+        Assert.Equal("Choď domov", tasks.taskName.text);
+
+        ActivityCollection.setTaskCompleted("go_home_and_read_diary_page", true);
+        Engine.Frame(0.1f);
+        Assert.Equal(("Choď domov", "Hra bola uložená.."), (tasks.taskName.text, tasks.saveGameText.text));
+    }
+
     [Theory]
     [InlineData(1, false, "Nájdi klúč od cintorínu a otvor s ním bránu.", "Úlohy")]
     [InlineData(2, false, "Find the key of the cemetery gate and open gate.", "Task")]
@@ -228,6 +243,21 @@ public class SavingTests : Game
         Engine.Frame(0.1f);
         Assert.Equal(task, panel.activityTaskText.text);
         Assert.Equal(title, panel.taskText.text);
+    }
+
+    [Fact]
+    public void J12_old_task_panel_moves_on_to_the_police_station_once_the_hospital_task_is_done()
+    {
+        Inventory.language = 2;
+        Inventory.completeCemeteryKey = true;
+        TaskPanel();
+        TasksActivity panel = Add<TasksActivity>();
+        panel.taskText = Label();
+        panel.activityTaskText = Label();
+        Engine.Frame(0.1f);
+        ActivityCollection.setTaskCompleted("find_hospital");
+        Engine.Frame(0.1f);
+        Assert.Equal("Find a police station. Find out who you are and give you a new identity card.", panel.activityTaskText.text);
     }
 
     [Fact]
