@@ -73,7 +73,7 @@ public class InventoryCollection : MonoBehaviour
         if(language == 1) cashText.text = "Peniaze: " + cash.ToString();
         else cashText.text = "Cash: " + cash.ToString();
 
-        if (Input.GetKeyDown(KeyCode.Alpha1))
+        if (Input.GetKeyDown(KeyCode.Alpha1) && invetoryItem.Count > 0)
         {
             Debug.Log("alpha1");
             InvetoryItem itemActive = invetoryItem[0];
@@ -84,7 +84,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 0;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha2))
+        if (Input.GetKeyDown(KeyCode.Alpha2) && invetoryItem.Count > 1)
         {
             InvetoryItem itemActive = invetoryItem[1];
             cursorImage.sprite = itemActive.image;
@@ -94,7 +94,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 1;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha3))
+        if (Input.GetKeyDown(KeyCode.Alpha3) && invetoryItem.Count > 2)
         {
             InvetoryItem itemActive = invetoryItem[2];
             cursorImage.sprite = itemActive.image;
@@ -104,7 +104,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 2;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha4))
+        if (Input.GetKeyDown(KeyCode.Alpha4) && invetoryItem.Count > 3)
         {
             InvetoryItem itemActive = invetoryItem[3];
             cursorImage.sprite = itemActive.image;
@@ -114,7 +114,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 3;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha5))
+        if (Input.GetKeyDown(KeyCode.Alpha5) && invetoryItem.Count > 4)
         {
             InvetoryItem itemActive = invetoryItem[4];
             cursorImage.sprite = itemActive.image;
@@ -124,7 +124,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 4;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha6))
+        if (Input.GetKeyDown(KeyCode.Alpha6) && invetoryItem.Count > 5)
         {
             InvetoryItem itemActive = invetoryItem[5];
             cursorImage.sprite = itemActive.image;
@@ -134,7 +134,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 5;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha7))
+        if (Input.GetKeyDown(KeyCode.Alpha7) && invetoryItem.Count > 6)
         {
             InvetoryItem itemActive = invetoryItem[6];
             cursorImage.sprite = itemActive.image;
@@ -144,7 +144,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 6;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha8))
+        if (Input.GetKeyDown(KeyCode.Alpha8) && invetoryItem.Count > 7)
         {
             InvetoryItem itemActive = invetoryItem[7];
             cursorImage.sprite = itemActive.image;
@@ -154,7 +154,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 7;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha9))
+        if (Input.GetKeyDown(KeyCode.Alpha9) && invetoryItem.Count > 8)
         {
             InvetoryItem itemActive = invetoryItem[8];
             cursorImage.sprite = itemActive.image;
@@ -164,7 +164,7 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 8;
         }
 
-        if (Input.GetKeyDown(KeyCode.Alpha0))
+        if (Input.GetKeyDown(KeyCode.Alpha0) && invetoryItem.Count > 9)
         {
             InvetoryItem itemActive = invetoryItem[9];
             cursorImage.sprite = itemActive.image;
@@ -174,28 +174,28 @@ public class InventoryCollection : MonoBehaviour
             activeItemIndex = 9;
         }
 
-        if (Input.GetKeyDown(KeyCode.Equals) || Input.GetAxis("Mouse ScrollWheel") < 0 || Input.GetKeyDown(KeyCode.KeypadPlus))
+        if ((Input.GetKeyDown(KeyCode.Equals) || Input.GetAxis("Mouse ScrollWheel") < 0 || Input.GetKeyDown(KeyCode.KeypadPlus)) && invetoryItem.Count > 0)
         {
-            InvetoryItem itemActive = invetoryItem[activeItemIndex];
-            cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
-            activeItem = itemActive.objectName;
             if (activeItemIndex + 1 <= invetoryItem.Count - 1) {
                 activeItemIndex++;
             }
-        }
-
-        if (Input.GetKeyDown(KeyCode.Minus) || Input.GetAxis("Mouse ScrollWheel") > 0 || Input.GetKeyDown(KeyCode.KeypadMinus))
-        {
             InvetoryItem itemActive = invetoryItem[activeItemIndex];
             cursorImage.sprite = itemActive.image;
             if(language == 1) cursorText.text = itemActive.nameSk.ToString();
             else cursorText.text = itemActive.nameEn.ToString();
             activeItem = itemActive.objectName;
+        }
+
+        if ((Input.GetKeyDown(KeyCode.Minus) || Input.GetAxis("Mouse ScrollWheel") > 0 || Input.GetKeyDown(KeyCode.KeypadMinus)) && invetoryItem.Count > 0)
+        {
             if (activeItemIndex - 1 >= 0) {
                 activeItemIndex--;
             }
+            InvetoryItem itemActive = invetoryItem[activeItemIndex];
+            cursorImage.sprite = itemActive.image;
+            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
+            else cursorText.text = itemActive.nameEn.ToString();
+            activeItem = itemActive.objectName;
         }
 
         if (Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.Mouse0))

@@ -150,31 +150,29 @@ public class InventoryTests : Game
         Build();
         Grant("item0", "item1");
         Tap(KeyCode.Equals);
-        AssertSelected("item0", 1);
+        AssertSelected("item1", 1);
         Tap(KeyCode.KeypadPlus);
         AssertSelected("item1", 1);
         Tap(KeyCode.Minus);
-        AssertSelected("item1", 0);
+        AssertSelected("item0", 0);
         Scroll(0.1f);
         AssertSelected("item0", 0);
         Scroll(-0.1f);
-        AssertSelected("item0", 1);
+        AssertSelected("item1", 1);
         Tap(KeyCode.KeypadMinus);
-        AssertSelected("item1", 0);
-        Assert.Equal("sk item1", inventory.cursorText.text);
+        AssertSelected("item0", 0);
+        Assert.Equal("sk item0", inventory.cursorText.text);
     }
 
     [Fact]
-    public void J15_a_number_key_for_an_empty_slot_changes_nothing_and_logs_the_error()
+    public void J15_the_wheel_on_an_empty_inventory_and_a_number_key_for_an_empty_slot_change_nothing()
     {
         Build();
-        Grant("item0");
-        Tap(KeyCode.Alpha1);
         TextWriter error = Console.Error;
         StringWriter log = new StringWriter();
         Console.SetError(log);
-        try { Tap(KeyCode.Alpha2); } finally { Console.SetError(error); }
-        Assert.Contains("ArgumentOutOfRangeException", log.ToString());
+        try { Scroll(-0.1f); Tap(KeyCode.Minus); Grant("item0"); Tap(KeyCode.Alpha1); Tap(KeyCode.Alpha2); } finally { Console.SetError(error); }
+        Assert.Equal("", log.ToString());
         AssertSelected("item0", 0);
         Assert.Equal("sk item0", inventory.cursorText.text);
     }
