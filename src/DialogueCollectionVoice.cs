@@ -6,6 +6,7 @@ public class DialogueCollectionVoice : MonoBehaviour {
 
     private int dialoguePositionIndex;
     private List<DialogueItem> dialogueItem = new List<DialogueItem>();
+    private bool inTrigger;
 
     public Text showDialogue;
     public GameObject dialoguePanel;
@@ -53,8 +54,17 @@ public class DialogueCollectionVoice : MonoBehaviour {
         return Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/5);
     }
 
+    // the trigger is seen on each physics step, the key press once a frame in Update
+    void FixedUpdate(){
+        inTrigger = false;
+    }
+
     void OnTriggerStay (Collider other){
-        if(Input.GetKeyDown(KeyCode.E) && !dialoguePanel.activeSelf){
+        inTrigger = true;
+    }
+
+    void Update(){
+        if(inTrigger && Input.GetKeyDown(KeyCode.E) && !dialoguePanel.activeSelf){
             float setSize = getSizeSecond();
             dialoguePanel.SetActive(true);
             InvokeRepeating("getDialogue",0, setSize);

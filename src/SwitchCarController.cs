@@ -14,6 +14,7 @@ public class SwitchCarController : MonoBehaviour
     public GameObject carPoint;
     public GameObject carOutPoint;
     float lastPress;
+    bool inTrigger;
 
     public GameObject firstPerson;
     public GameObject character;
@@ -42,6 +43,12 @@ public class SwitchCarController : MonoBehaviour
         }
         
     }
+    // the trigger is seen on each physics step, the key press once a frame in Update
+    void FixedUpdate()
+    {
+        inTrigger = false;
+    }
+
     void OnTriggerStay(Collider other)
     {
 
@@ -49,6 +56,13 @@ public class SwitchCarController : MonoBehaviour
 
         // Only a collider tagged FirstPerson can enter.
         if (other.tag == "FirstPerson"){
+            inTrigger = true;
+        }
+    }
+
+    void Update()
+    {
+        if (inTrigger){
             if (Input.GetKeyDown(KeyCode.E)  || Input.GetKeyDown(KeyCode.Mouse0)){
                 
                 if(lastPress <= Time.time && !isInCar){
