@@ -22,8 +22,8 @@ public class TasksActivity : MonoBehaviour
     {
         language = Inventory.language;
         completeCemeteryKey = Inventory.completeCemeteryKey;
-        taskNewFindHospitalRecover = ActivityCollection.getListData().Exists(obj => obj.taskVariable == "find_hospital" && obj.isCompleted);
-        taskNewFindPoliceStation = ActivityCollection.getListData().Exists(obj => obj.taskVariable == "find_police_station" && obj.isCompleted);
+        taskNewFindHospitalRecover = ActivityCollection.checkIsTaskComleted("find_hospital");
+        taskNewFindPoliceStation = ActivityCollection.checkIsTaskComleted("find_police_station");
 
         if(completeCemeteryKey == false)
         {
