@@ -55,7 +55,7 @@ public class AnimationControllerDefault : MonoBehaviour
 
     IEnumerator getDialogue()
     {
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
             sizeSecond = getSizeSecond();
             if (dialoguePositionIndex == 0)

@@ -53,7 +53,7 @@ public class BankerDialogueController : MonoBehaviour
     {
       
         
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
 
             audioVoiceSource.Stop();

@@ -78,7 +78,7 @@ public class BedController : MonoBehaviour
     {
         
 
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
             audioVoiceSource.Stop();
             sizeSecond = getSizeSecond();

@@ -112,7 +112,7 @@ public class BookReadingController : MonoBehaviour
     /// </summary>
     IEnumerator getDialogue()
     {
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
             sizeSecond = getSizeSecond();
             // Index 0 is skipped here, so the panel stays hidden during the empty lead-in line and

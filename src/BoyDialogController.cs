@@ -89,7 +89,7 @@ public class BoyDialogController : MonoBehaviour
     /// <returns>The dialogue.</returns>
     IEnumerator getDialogue()
     {
-        while (this.dialogueItem.ToArray().Length > this.dialoguePositionIndex)
+        while (this.dialogueItem.Count > this.dialoguePositionIndex)
         {
 
             audioVoiceSource.Stop();

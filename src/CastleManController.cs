@@ -153,7 +153,7 @@ public class CastleManController : MonoBehaviour
     /// <returns>The dialogue.</returns>
     IEnumerator getDialogue()
     {
-        while (this.dialogueItem.ToArray().Length > this.dialoguePositionIndex)
+        while (this.dialogueItem.Count > this.dialoguePositionIndex)
         {
             audioVoiceSource.Stop();
             sizeSecond = getSizeSecond();

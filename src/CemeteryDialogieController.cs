@@ -107,7 +107,7 @@ public class CemeteryDialogieController : MonoBehaviour
     /// </summary>
     IEnumerator getDialogue()
     {
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
             sizeSecond = getSizeSecond();
             // The panel is shown on every pass, including the first line.

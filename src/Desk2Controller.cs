@@ -102,7 +102,7 @@ public class Desk2Controller : MonoBehaviour
         diaryOnTheDesk.SetActive(true);
 
 
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
 
             audioVoiceSource.Stop();

@@ -87,7 +87,7 @@ public class DeskController : MonoBehaviour
         sitCharacter.SetActive(true);
         diaryOnTheDesk.SetActive(true);
 
-        while(dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while(dialogueItem.Count > dialoguePositionIndex)
         {
 
             //STOP VOICE BEFORE RECORD!

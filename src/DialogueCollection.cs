@@ -28,8 +28,8 @@ public class DialogueCollection : MonoBehaviour {
     }
 
     void getDialogue(){
-        Debug.Log(dialogueItem.ToArray().Length+">"+dialoguePositionIndex); 
-        if (dialogueItem.ToArray().Length > dialoguePositionIndex){
+        Debug.Log(dialogueItem.Count+">"+dialoguePositionIndex); 
+        if (dialogueItem.Count > dialoguePositionIndex){
             showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson + ": "+dialogueItem[dialoguePositionIndex].textDialogue;
             dialoguePositionIndex++;
         } else {

@@ -28,7 +28,7 @@ public class DialogueCollectionUse : MonoBehaviour {
     }
 
     public void getDialogue(){
-        if (dialogueItem.ToArray().Length > dialoguePositionIndex){
+        if (dialogueItem.Count > dialoguePositionIndex){
             showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson + ": "+dialogueItem[dialoguePositionIndex].textDialogue;
             dialoguePositionIndex++;
         } else {

@@ -40,7 +40,7 @@ public class DialogueCollectionVoice : MonoBehaviour {
     }
 
     void getDialogue(){
-        if (dialogueItem.ToArray().Length > dialoguePositionIndex){
+        if (dialogueItem.Count > dialoguePositionIndex){
             showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson + ": "+dialogueItem[dialoguePositionIndex].textDialogue;
             audioShootSource.PlayOneShot(shoot[dialoguePositionIndex], 10F);
             dialoguePositionIndex++;

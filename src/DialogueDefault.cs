@@ -32,7 +32,7 @@ public class DialogueDefault : MonoBehaviour {
     }
 
     IEnumerator getDialogue(){
-        while(dialogueItem.ToArray().Length > dialoguePositionIndex){
+        while(dialogueItem.Count > dialoguePositionIndex){
             sizeSecond = getSizeSecond();
             showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson + ": "+dialogueItem[dialoguePositionIndex].textDialogue;
             if(voice.Length>0){

@@ -52,7 +52,7 @@ public class DoctorDialogueController : MonoBehaviour
     void getDialogue()
     {
 
-        if(dialogueItem.ToArray().Length > dialoguePositionIndex)
+        if(dialogueItem.Count > dialoguePositionIndex)
         {
 
             showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson+": "+dialogueItem[dialoguePositionIndex].textDialogue;

@@ -98,7 +98,7 @@ public class DoctorDialogueControllerNew : MonoBehaviour
     /// <returns>The dialogue.</returns>
     IEnumerator getDialogue()
     {
-        while (this.dialogueItem.ToArray().Length > this.dialoguePositionIndex)
+        while (this.dialogueItem.Count > this.dialoguePositionIndex)
         {
             audioVoiceSource.Stop();
             sizeSecond = getSizeSecond();

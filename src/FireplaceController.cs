@@ -184,7 +184,7 @@ public class FireplaceController : MonoBehaviour
     /// <returns>The dialogue.</returns>
     IEnumerator getDialogue()
     {
-        while (this.dialogueItem.ToArray().Length > this.dialoguePositionIndex)
+        while (this.dialogueItem.Count > this.dialoguePositionIndex)
         {
 
             audioVoiceSource.Stop();

@@ -102,7 +102,7 @@ public class GunshopCharacterController : MonoBehaviour
     // COROUTINE AND DIALOG 
     IEnumerator getDialogue()
     {
-        while(dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while(dialogueItem.Count > dialoguePositionIndex)
         {
 
             //STOP VOICE BEFORE RECORD!

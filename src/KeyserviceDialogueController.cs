@@ -119,7 +119,7 @@ public class KeyserviceDialogueController : MonoBehaviour
 
     IEnumerator getDialogue()
     {
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
             audioVoiceSource.Stop();
 

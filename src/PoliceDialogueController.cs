@@ -74,7 +74,7 @@ public class PoliceDialogueController : MonoBehaviour
     {
 
 
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
 
             audioVoiceSource.Stop();

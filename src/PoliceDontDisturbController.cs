@@ -52,7 +52,7 @@ public class PoliceDontDisturbController : MonoBehaviour {
     {
 
 
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
 
             audioVoiceSource.Stop();

@@ -56,7 +56,7 @@ public class PolicemanRandomDialog : MonoBehaviour
     {
 
 
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
             audioVoiceSource.Stop();
             sizeSecond = getSizeSecond();

@@ -59,7 +59,7 @@ public class SalesmanRandomDialogueController : MonoBehaviour
 
     IEnumerator getDialogue()
     {
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
             audioVoiceSource.Stop();
 

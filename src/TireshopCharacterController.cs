@@ -102,7 +102,7 @@ public class TireshopCharacterController : MonoBehaviour
 
     IEnumerator getDialogue()
     {
-        while (dialogueItem.ToArray().Length > dialoguePositionIndex)
+        while (dialogueItem.Count > dialoguePositionIndex)
         {
             audioVoiceSource.Stop();
 
