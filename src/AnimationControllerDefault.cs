@@ -103,7 +103,7 @@ public class AnimationControllerDefault : MonoBehaviour
 
     private float getSizeSecond()
     {
-        float loadedsize = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue);
+        float loadedsize = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
         if (loadedsize <=1)
         {
             loadedsize = 2;

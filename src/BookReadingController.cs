@@ -153,7 +153,7 @@ public class BookReadingController : MonoBehaviour
     /// </summary>
     private float getSizeSecond()
     {
-        float sizeTextDialogue = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/InventoryCollection.speedDialogue);
+        float sizeTextDialogue = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length/InventoryCollection.speedDialogue);
 
         // Any result of 1 or less, including the 0 produced by the empty first line, becomes 2, so
         // no line is shown for under two seconds.

@@ -132,7 +132,7 @@ public class BoyDialogController : MonoBehaviour
     private float getSizeSecond()
     {
 
-        float second = Mathf.Round(this.dialogueItem[this.dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue);
+        float second = Mathf.Round(this.dialogueItem[this.dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
         if (second <= 1)
         {
             second = 2f;

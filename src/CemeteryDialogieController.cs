@@ -141,7 +141,7 @@ public class CemeteryDialogieController : MonoBehaviour
     /// </summary>
     private float getSizeSecond()
     {
-        float sizeTextDialogue = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/InventoryCollection.speedDialogue);
+        float sizeTextDialogue = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length/InventoryCollection.speedDialogue);
 
         // Results of 1 or less are raised to 2 seconds, so short lines still stay readable.
         if (sizeTextDialogue <= 1)

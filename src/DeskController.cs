@@ -136,7 +136,7 @@ public class DeskController : MonoBehaviour
 
     private float getSizeSecond()
     {
-        float roundSecond = Mathf.Round((dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue));
+        float roundSecond = Mathf.Round((dialogueItem[dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue));
 
         if(roundSecond <= 1)
         {

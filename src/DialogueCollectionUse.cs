@@ -38,7 +38,7 @@ public class DialogueCollectionUse : MonoBehaviour {
         }
     }
     float getSizeSecond(){
-        float size = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/5);
+        float size = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length/5);
         if(size < 1){
             size = 1;
         }

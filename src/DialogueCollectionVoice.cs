@@ -51,7 +51,7 @@ public class DialogueCollectionVoice : MonoBehaviour {
         }
     }
     float getSizeSecond(){
-        return Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/5);
+        return Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length/5);
     }
 
     // the trigger is seen on each physics step, the key press once a frame in Update

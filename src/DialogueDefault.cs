@@ -51,7 +51,7 @@ public class DialogueDefault : MonoBehaviour {
     }
 
     float getSizeSecond(){
-        float size = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length/InventoryCollection.speedDialogue);
+        float size = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length/InventoryCollection.speedDialogue);
         if(size <= 1){
             size = 2;
         }

@@ -76,7 +76,7 @@ public class DoctorDialogueController : MonoBehaviour
 
     private float getSizeSecond()
     {
-        return Mathf.Round((dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length / 5));
+        return Mathf.Round((dialogueItem[dialoguePositionIndex].textDialogue.Length / 5));
     }
 
     void Update() {

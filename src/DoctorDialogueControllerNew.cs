@@ -135,7 +135,7 @@ public class DoctorDialogueControllerNew : MonoBehaviour
     /// <returns>The size second.</returns>
     private float getSizeSecond() {
 
-        float second = Mathf.Round(this.dialogueItem[this.dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue);
+        float second = Mathf.Round(this.dialogueItem[this.dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
         if (second <= 1) {
             second = 2f;
         }

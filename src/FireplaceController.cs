@@ -262,7 +262,7 @@ public class FireplaceController : MonoBehaviour
     private float getSizeSecond()
     {
 
-        float second = Mathf.Round(this.dialogueItem[this.dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue);
+        float second = Mathf.Round(this.dialogueItem[this.dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
         if (second <= 1)
         {
             second = 2f;

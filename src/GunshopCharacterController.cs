@@ -183,7 +183,7 @@ public class GunshopCharacterController : MonoBehaviour
 
     private float getSizeSecond()
     {
-        float roundSecond = Mathf.Round((dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue));
+        float roundSecond = Mathf.Round((dialogueItem[dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue));
 
         if(roundSecond <= 1)
         {

@@ -78,8 +78,8 @@ public class InventoryCollection : MonoBehaviour
             Debug.Log("alpha1");
             InvetoryItem itemActive = invetoryItem[0];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 0;
         }
@@ -88,8 +88,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[1];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 1;
         }
@@ -98,8 +98,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[2];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 2;
         }
@@ -108,8 +108,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[3];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 3;
         }
@@ -118,8 +118,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[4];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 4;
         }
@@ -128,8 +128,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[5];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 5;
         }
@@ -138,8 +138,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[6];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 6;
         }
@@ -148,8 +148,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[7];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 7;
         }
@@ -158,8 +158,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[8];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 8;
         }
@@ -168,8 +168,8 @@ public class InventoryCollection : MonoBehaviour
         {
             InvetoryItem itemActive = invetoryItem[9];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
             activeItemIndex = 9;
         }
@@ -181,8 +181,8 @@ public class InventoryCollection : MonoBehaviour
             }
             InvetoryItem itemActive = invetoryItem[activeItemIndex];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
         }
 
@@ -193,8 +193,8 @@ public class InventoryCollection : MonoBehaviour
             }
             InvetoryItem itemActive = invetoryItem[activeItemIndex];
             cursorImage.sprite = itemActive.image;
-            if(language == 1) cursorText.text = itemActive.nameSk.ToString();
-            else cursorText.text = itemActive.nameEn.ToString();
+            if(language == 1) cursorText.text = itemActive.nameSk;
+            else cursorText.text = itemActive.nameEn;
             activeItem = itemActive.objectName;
         }
 
@@ -212,8 +212,8 @@ public class InventoryCollection : MonoBehaviour
         {
             if(hit.collider.gameObject.tag == "InventoryItem"){
 
-                if(language == 1) cursorTextHit.text = hit.collider.gameObject.GetComponent<InvetoryItem>().nameSk.ToString();
-                else cursorTextHit.text = hit.collider.gameObject.GetComponent<InvetoryItem>().nameEn.ToString();
+                if(language == 1) cursorTextHit.text = hit.collider.gameObject.GetComponent<InvetoryItem>().nameSk;
+                else cursorTextHit.text = hit.collider.gameObject.GetComponent<InvetoryItem>().nameEn;
 
                 if (Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.Mouse0))
                 {
@@ -325,53 +325,53 @@ public class InventoryCollection : MonoBehaviour
 
             //image
             if(index == 1){
-                if(language == 1) slot1name.text = item.nameSk.ToString();
-                else slot1name.text = item.nameEn.ToString();
+                if(language == 1) slot1name.text = item.nameSk;
+                else slot1name.text = item.nameEn;
                 slot1image.sprite = item.image;
             }
             else if(index == 2){
-                if(language == 1) slot2name.text = item.nameSk.ToString();
-                else slot2name.text = item.nameEn.ToString();
+                if(language == 1) slot2name.text = item.nameSk;
+                else slot2name.text = item.nameEn;
                 slot2image.sprite = item.image;
             }
             else if(index == 3){
-                if(language == 1) slot3name.text = item.nameSk.ToString();
-                else slot3name.text = item.nameEn.ToString();
+                if(language == 1) slot3name.text = item.nameSk;
+                else slot3name.text = item.nameEn;
                 slot3image.sprite = item.image;
             }
             else if(index == 4){
-                if(language == 1) slot4name.text = item.nameSk.ToString();
-                else slot4name.text = item.nameEn.ToString();
+                if(language == 1) slot4name.text = item.nameSk;
+                else slot4name.text = item.nameEn;
                 slot4image.sprite = item.image;
             }
             else if(index == 5){
-                if(language == 1) slot5name.text = item.nameSk.ToString();
-                else slot5name.text = item.nameEn.ToString();
+                if(language == 1) slot5name.text = item.nameSk;
+                else slot5name.text = item.nameEn;
                 slot5image.sprite = item.image;
             }
             else if(index == 6){
-                if(language == 1) slot6name.text = item.nameSk.ToString();
-                else slot6name.text = item.nameEn.ToString();
+                if(language == 1) slot6name.text = item.nameSk;
+                else slot6name.text = item.nameEn;
                 slot6image.sprite = item.image;
             }
             else if(index == 7){
-                if(language == 1) slot7name.text = item.nameSk.ToString();
-                else slot7name.text = item.nameEn.ToString();
+                if(language == 1) slot7name.text = item.nameSk;
+                else slot7name.text = item.nameEn;
                 slot7image.sprite = item.image;
             }
             else if(index == 8){
-                if(language == 1) slot8name.text = item.nameSk.ToString();
-                else slot8name.text = item.nameEn.ToString();
+                if(language == 1) slot8name.text = item.nameSk;
+                else slot8name.text = item.nameEn;
                 slot8image.sprite = item.image;
             }
             else if(index == 9){
-                if(language == 1) slot9name.text = item.nameSk.ToString();
-                else slot9name.text = item.nameEn.ToString();
+                if(language == 1) slot9name.text = item.nameSk;
+                else slot9name.text = item.nameEn;
                 slot9image.sprite = item.image;
             }
             else if(index == 10){
-                if(language == 1) slot0name.text = item.nameSk.ToString();
-                else slot0name.text = item.nameEn.ToString();
+                if(language == 1) slot0name.text = item.nameSk;
+                else slot0name.text = item.nameEn;
                 slot0image.sprite = item.image;
             }
 

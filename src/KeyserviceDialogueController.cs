@@ -184,7 +184,7 @@ public class KeyserviceDialogueController : MonoBehaviour
 
     private float getSizeSecond()
     {
-        float cislo = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue);
+        float cislo = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
 
         if(cislo <= 1)
         {

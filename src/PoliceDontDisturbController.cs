@@ -90,7 +90,7 @@ public class PoliceDontDisturbController : MonoBehaviour {
     float getSizeSecond()
     {
         float sizeSecondCalc;
-        sizeSecondCalc = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue);
+        sizeSecondCalc = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
         if (sizeSecondCalc <= 1)
             sizeSecondCalc = 2;
         return sizeSecondCalc;

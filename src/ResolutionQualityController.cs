@@ -39,7 +39,7 @@ public class ResolutionQualityController : MonoBehaviour
     {
         Debug.Log(resolution.value);
         string[] resolutions = resolution.options[resolution.value].text.Split(char.Parse("x"));
-        Debug.Log(resolutions[0].ToString() + "x" + resolutions[1].ToString());
+        Debug.Log(resolutions[0] + "x" + resolutions[1]);
         Screen.SetResolution(int.Parse(resolutions[0]), int.Parse(resolutions[1]), true);
 
         QualitySettings.SetQualityLevel(quality.value, true);

@@ -167,7 +167,7 @@ public class TireshopCharacterController : MonoBehaviour
 
     private float getSizeSecond()
     {
-        float cislo = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.ToString().Length / InventoryCollection.speedDialogue);
+        float cislo = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
 
         if (cislo <= 1)
         {
