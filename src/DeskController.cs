@@ -151,7 +151,7 @@ public class DeskController : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.Mouse0)){
 
             RaycastHit hit;
-            if(!ActivityCollection.checkIsTaskComleted("find_diary") && Physics.Raycast(myCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0)), out hit, (float)InventoryCollection.hitSize)){
+            if(!ActivityCollection.checkIsTaskComleted("find_diary") && Physics.Raycast(myCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0)), out hit, InventoryCollection.hitSize)){
                 if(hit.collider.gameObject.tag == "deskHouse" && InventoryCollection.activeItem == "diary"){
                     
                     dialogueItem.Clear();

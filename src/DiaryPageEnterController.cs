@@ -18,7 +18,7 @@ public class DiaryPageEnterController : MonoBehaviour
 
         if (Input.GetKeyDown(KeyCode.F9))
         {
-            (canvasHidenPlace.GetComponent<Canvas>()).enabled = false;
+            canvasHidenPlace.GetComponent<Canvas>().enabled = false;
             Cursor.lockState = CursorLockMode.Locked;
             Cursor.visible = false;
 
@@ -34,7 +34,7 @@ public class DiaryPageEnterController : MonoBehaviour
         if (game_object.tag == "FirstPerson")
         {
 
-            (canvasHidenPlace.GetComponent<Canvas>()).enabled = false;
+            canvasHidenPlace.GetComponent<Canvas>().enabled = false;
             Cursor.lockState = CursorLockMode.Locked;
             Cursor.visible = false;
 

@@ -200,7 +200,7 @@ public class GunshopCharacterController : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.E) || Input.GetKeyDown(KeyCode.Mouse0)){
                 
             RaycastHit hit;
-            if(Physics.Raycast(myCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0)), out hit, (float)InventoryCollection.hitSize)){
+            if(Physics.Raycast(myCamera.ViewportPointToRay(new Vector3(0.5f, 0.5f, 0)), out hit, InventoryCollection.hitSize)){
                 if(hit.collider.gameObject.tag == "DialogueGunshop"){
                     if(!ActivityCollection.checkIsTaskComleted("find_gun_shop") && ActivityCollection.checkIsTaskComleted("find_castle_fireplace"))
                     {

@@ -243,7 +243,7 @@ public class InventoryCollection : MonoBehaviour
         }
 
         if(getItemByVar != ""){
-            InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>() as InvetoryItem[];
+            InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
             foreach (var item in itemAll){
                 InvetoryItem itemFound = item.GetComponent<InvetoryItem>();
                 if(itemFound.objectName == getItemByVar){
@@ -260,7 +260,7 @@ public class InventoryCollection : MonoBehaviour
         }
 
         if(getItemByVar2 != ""){
-            InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>() as InvetoryItem[];
+            InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
             foreach (var item in itemAll){
                 InvetoryItem itemFound = item.GetComponent<InvetoryItem>();
                 if(itemFound.objectName == getItemByVar2){
@@ -417,7 +417,7 @@ public class InventoryCollection : MonoBehaviour
     public void setListDataSave(){
         invetoryItem.Clear();
 
-        InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>() as InvetoryItem[];
+        InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
         foreach (var itemSave in invetoryItemSave) {
             foreach (InvetoryItem invetoryItemF in itemAll){
                 InvetoryItem invetoryItem = invetoryItemF.GetComponent<InvetoryItem>();
@@ -430,7 +430,7 @@ public class InventoryCollection : MonoBehaviour
     }
 
     public static void loadAllItems() {
-        InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>() as InvetoryItem[];
+        InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
         foreach (InvetoryItem invetoryItemF in itemAll){
             InvetoryItem invetoryItem = invetoryItemF.GetComponent<InvetoryItem>();
             invetoryItem.isShow = invetoryItem.gameObject.activeSelf;
@@ -446,7 +446,7 @@ public class InventoryCollection : MonoBehaviour
     public static void setListDataActive(List<InventoryItemSave> newInvetoryItemSave){
         inventoryItemActive = newInvetoryItemSave;
 
-        InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>() as InvetoryItem[];
+        InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
         foreach (var itemSave in inventoryItemActive) {
             foreach (InvetoryItem invetoryItemF in itemAll){
                 InvetoryItem invetoryItem = invetoryItemF.GetComponent<InvetoryItem>();

@@ -38,7 +38,7 @@ public class ResolutionQualityController : MonoBehaviour
     public void SaveSettings()
     {
         Debug.Log(resolution.value);
-        string[] resolutions = resolution.options[resolution.value].text.Split(char.Parse("x"));
+        string[] resolutions = resolution.options[resolution.value].text.Split('x');
         Debug.Log(resolutions[0] + "x" + resolutions[1]);
         Screen.SetResolution(int.Parse(resolutions[0]), int.Parse(resolutions[1]), true);
 
