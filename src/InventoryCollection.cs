@@ -244,8 +244,7 @@ public class InventoryCollection : MonoBehaviour
 
         if(getItemByVar != ""){
             InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
-            foreach (var item in itemAll){
-                InvetoryItem itemFound = item.GetComponent<InvetoryItem>();
+            foreach (InvetoryItem itemFound in itemAll){
                 if(itemFound.objectName == getItemByVar){
                     invetoryItem.Add(itemFound);
                     InventoryItemSave itemSave = new InventoryItemSave(itemFound.objectName, itemFound.nameEn, itemFound.nameSk, itemFound.isShow);
@@ -261,8 +260,7 @@ public class InventoryCollection : MonoBehaviour
 
         if(getItemByVar2 != ""){
             InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
-            foreach (var item in itemAll){
-                InvetoryItem itemFound = item.GetComponent<InvetoryItem>();
+            foreach (InvetoryItem itemFound in itemAll){
                 if(itemFound.objectName == getItemByVar2){
                     invetoryItem.Add(itemFound);
                     InventoryItemSave itemSave = new InventoryItemSave(itemFound.objectName, itemFound.nameEn, itemFound.nameSk, itemFound.isShow);
@@ -419,11 +417,10 @@ public class InventoryCollection : MonoBehaviour
 
         InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
         foreach (var itemSave in invetoryItemSave) {
-            foreach (InvetoryItem invetoryItemF in itemAll){
-                InvetoryItem invetoryItem = invetoryItemF.GetComponent<InvetoryItem>();
-                if(invetoryItem.objectName == itemSave.objectName){
-                    invetoryItem.gameObject.SetActive(false);
-                    this.invetoryItem.Add(invetoryItem);
+            foreach (InvetoryItem itemFound in itemAll){
+                if(itemFound.objectName == itemSave.objectName){
+                    itemFound.gameObject.SetActive(false);
+                    invetoryItem.Add(itemFound);
                 }
             }
         }
@@ -431,10 +428,9 @@ public class InventoryCollection : MonoBehaviour
 
     public static void loadAllItems() {
         InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
-        foreach (InvetoryItem invetoryItemF in itemAll){
-            InvetoryItem invetoryItem = invetoryItemF.GetComponent<InvetoryItem>();
-            invetoryItem.isShow = invetoryItem.gameObject.activeSelf;
-            InventoryItemSave itemSave = new InventoryItemSave(invetoryItem.objectName, invetoryItem.nameEn, invetoryItem.nameSk, invetoryItem.isShow);
+        foreach (InvetoryItem itemFound in itemAll){
+            itemFound.isShow = itemFound.gameObject.activeSelf;
+            InventoryItemSave itemSave = new InventoryItemSave(itemFound.objectName, itemFound.nameEn, itemFound.nameSk, itemFound.isShow);
             inventoryItemActive.Add(itemSave);
         }
     }
@@ -448,10 +444,9 @@ public class InventoryCollection : MonoBehaviour
 
         InvetoryItem[] itemAll = Resources.FindObjectsOfTypeAll<InvetoryItem>();
         foreach (var itemSave in inventoryItemActive) {
-            foreach (InvetoryItem invetoryItemF in itemAll){
-                InvetoryItem invetoryItem = invetoryItemF.GetComponent<InvetoryItem>();
-                if(invetoryItem.objectName == itemSave.objectName) {
-                    invetoryItem.gameObject.SetActive(itemSave.isShow);
+            foreach (InvetoryItem itemFound in itemAll){
+                if(itemFound.objectName == itemSave.objectName) {
+                    itemFound.gameObject.SetActive(itemSave.isShow);
                 }
             }
         }
