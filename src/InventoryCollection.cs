@@ -208,7 +208,7 @@ public class InventoryCollection : MonoBehaviour
         ray = myCamera.ViewportPointToRay (new Vector3(0.5f, 0.5f, 0));
 		Debug.DrawRay(transform.position, transform.forward * 5, Color.blue);
         RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, 15))
+        if (Physics.Raycast(ray, out hit, hitSize))
         {
             if(hit.collider.gameObject.tag == "InventoryItem"){
 
