@@ -6,13 +6,13 @@ using UnityEngine;
 
 public class InitRotate180 : MonoBehaviour
 {
-    private GameObject[] cat;
+    private GameObject[] taggedObjects;
     
     // Start is called before the first frame update
     void Start()
     {
-        cat = GameObject.FindGameObjectsWithTag("Rotate180");  
-        foreach (GameObject item in cat){
+        taggedObjects = GameObject.FindGameObjectsWithTag("Rotate180");  
+        foreach (GameObject item in taggedObjects){
             item.GetComponent<Renderer>().enabled = false;
         }   
     }

@@ -6,13 +6,13 @@ using UnityEngine;
 
 public class InitRotate90Left : MonoBehaviour
 {
-    private GameObject[] cat;
+    private GameObject[] taggedObjects;
     
     // Start is called before the first frame update
     void Start()
     {
-        cat = GameObject.FindGameObjectsWithTag("Rotate90Left");  
-        foreach (GameObject item in cat){
+        taggedObjects = GameObject.FindGameObjectsWithTag("Rotate90Left");  
+        foreach (GameObject item in taggedObjects){
             item.GetComponent<Renderer>().enabled = false;
         }   
     }

@@ -15,7 +15,7 @@ public class Inventory : MonoBehaviour
     /// Holds the object most recently under the cursor with a handled tag, which is the one
     /// deactivated when E picks it up.
     /// </summary>
-    GameObject p;
+    GameObject hitObject;
     GameObject inventoryPanel;
     GameObject canvasGame;
     GameObject canvasExit;
@@ -86,10 +86,10 @@ public class Inventory : MonoBehaviour
                     inventoryWalletItem.text = "Wallet";
                 }
 
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     hasWallet = true;
                     inventoryWallet.SetActive(true);
                 }
@@ -105,17 +105,17 @@ public class Inventory : MonoBehaviour
                     cursorText.text = "Cemetery key";
                 }
 
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     hasCemeteryKey = true;
                     inventoryCemeteryKey.SetActive(true);
                 }
             }
             else if (hit.collider.gameObject.tag == "CemeteryDoor")
             {
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 // The gate opens only while the key is the cursor sprite, which happens after
                 // pressing 1 while holding it; this check runs before the E reset below in the
                 // same frame.
@@ -129,11 +129,11 @@ public class Inventory : MonoBehaviour
                     // hit.transform is the hit collider's transform, or the transform of its
                     // attached Rigidbody when it has one, so the controller must sit on that
                     // object.
-                    var cat = hit.transform.GetComponent<CemeteryDoorController>();
-                    if (cat)
+                    var cemeteryDoor = hit.transform.GetComponent<CemeteryDoorController>();
+                    if (cemeteryDoor)
                     {
                         
-                        cat.OpenCemeteryDoor();
+                        cemeteryDoor.OpenCemeteryDoor();
                         completeCemeteryKey = true;
                     }
                 }
@@ -143,90 +143,90 @@ public class Inventory : MonoBehaviour
                 // Each coin tag sets its own fixed label and value; the labels are not switched
                 // with the language.
                 cursorText.text = "0.01 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 0.01;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash002")
             {
                 cursorText.text = "0.02 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 0.02;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash005")
             {
                 cursorText.text = "0.05 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 0.05;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash010")
             {
                 cursorText.text = "0.1 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 0.1;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash020")
             {
                 cursorText.text = "0.2 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 0.2;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash050")
             {
                 cursorText.text = "0.5 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 0.5;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash1")
             {
                 cursorText.text = "1 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 1;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash2")
             {
                 cursorText.text = "2 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 2;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash5")
             {
                 cursorText.text = "5 cash";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 5;
                     cashText.text ="Cash: "+ cash;
                 }
@@ -234,10 +234,10 @@ public class Inventory : MonoBehaviour
             {
                
                 cursorText.text = "10 cash";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 10;
                     cashText.text ="Cash: "+ cash;
                 }
@@ -245,50 +245,50 @@ public class Inventory : MonoBehaviour
             {
                 
                 cursorText.text = "20 cash";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 20;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash50")
             {
                 cursorText.text = "50cash";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 50;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash100")
             {
                 cursorText.text = "100 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 100;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash200")
             {
                 cursorText.text = "200 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 200;
                     cashText.text ="Cash: "+ cash;
                 }
             }else if (hit.collider.gameObject.tag == "Cash500")
             {
                 cursorText.text = "500 coin";
-                p = hit.collider.gameObject;
+                hitObject = hit.collider.gameObject;
                 if (Input.GetKeyDown(KeyCode.E))
                 {
-                    p.SetActive(false);
+                    hitObject.SetActive(false);
                     cash += 500;
                     cashText.text ="Cash: "+ cash;
                 }

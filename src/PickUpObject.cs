@@ -9,7 +9,7 @@ public class PickUpObject : MonoBehaviour
     public float distance;
     public float smooth;
 
-    GameObject p;
+    GameObject hitObject;
 
     public float pickupRange = 2;
     public GameObject raycastObject;
@@ -58,14 +58,14 @@ public class PickUpObject : MonoBehaviour
             {
                 if (hit.collider.gameObject.tag == "Pick")
                 {
-                    p = hit.collider.gameObject;
-                    if (p != null)
+                    hitObject = hit.collider.gameObject;
+                    if (hitObject != null)
                     {
                         carrying = true;
-                        carriedObject = p;
-                        if(p.GetComponent<Rigidbody>() != null)
+                        carriedObject = hitObject;
+                        if(hitObject.GetComponent<Rigidbody>() != null)
                         {
-                            p.GetComponent<Rigidbody>().isKinematic = true;
+                            hitObject.GetComponent<Rigidbody>().isKinematic = true;
                         }
                         
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class Visible : MonoBehaviour
 {
     private GameObject mainCamera;
-    GameObject p;
+    GameObject hitObject;
     public Camera myCamera;
 
     void Start()
@@ -21,14 +21,14 @@ public class Visible : MonoBehaviour
             {
                 if (hit.collider.gameObject.tag == "Web")
                 {
-                    p = hit.collider.gameObject;
-                    if (p.GetComponent<Renderer>().enabled == true)
+                    hitObject = hit.collider.gameObject;
+                    if (hitObject.GetComponent<Renderer>().enabled == true)
                     {
-                        p.GetComponent<Renderer>().enabled = false;
+                        hitObject.GetComponent<Renderer>().enabled = false;
                     }
                     else
                     {
-                        p.GetComponent<Renderer>().enabled = true;
+                        hitObject.GetComponent<Renderer>().enabled = true;
                     }
 
                 }
