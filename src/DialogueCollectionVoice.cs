@@ -12,14 +12,14 @@ public class DialogueCollectionVoice : MonoBehaviour {
     public GameObject dialoguePanel;
     public AudioClip[] shoot;
 
-    private AudioSource audioShootSource;
+    private AudioSource audioVoiceSource;
 
     void addDialogue(string newNamePerson, string newTextDialogue){
         dialogueItem.Add(new DialogueItem(newNamePerson, newTextDialogue));
     }
 
     void Start () {
-        audioShootSource = GetComponent<AudioSource>();
+        audioVoiceSource = GetComponent<AudioSource>();
         dialoguePanel.SetActive(false);
         if(InventoryCollection.language==1){
             addDialogue("Doktor", "Dobrý deň, ako Vám pomôžem?");
@@ -42,7 +42,7 @@ public class DialogueCollectionVoice : MonoBehaviour {
     void getDialogue(){
         if (dialogueItem.Count > dialoguePositionIndex){
             showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson + ": "+dialogueItem[dialoguePositionIndex].textDialogue;
-            audioShootSource.PlayOneShot(shoot[dialoguePositionIndex], 10F);
+            audioVoiceSource.PlayOneShot(shoot[dialoguePositionIndex], 10F);
             dialoguePositionIndex++;
         } else {
             CancelInvoke();

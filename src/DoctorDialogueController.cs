@@ -13,7 +13,7 @@ public class DoctorDialogueController : MonoBehaviour
 
     public GameObject dialoguePanel;
     public AudioClip[] shoot;
-    private AudioSource audioShootSource;
+    private AudioSource audioVoiceSource;
 
     //BLOOD
     public Image blood;
@@ -27,7 +27,7 @@ public class DoctorDialogueController : MonoBehaviour
 
     void Start()
     {
-        audioShootSource = GetComponent<AudioSource>();
+        audioVoiceSource = GetComponent<AudioSource>();
         dialoguePanel.SetActive(false);
         dialogueItem = new List<DialogueItem>();       
 
@@ -56,7 +56,7 @@ public class DoctorDialogueController : MonoBehaviour
         {
 
             showDialogue.text = dialogueItem[dialoguePositionIndex].namePerson+": "+dialogueItem[dialoguePositionIndex].textDialogue;
-            audioShootSource.PlayOneShot(shoot[dialoguePositionIndex],10.0f);
+            audioVoiceSource.PlayOneShot(shoot[dialoguePositionIndex],10.0f);
             dialoguePositionIndex++;
             if(dialoguePositionIndex < dialogueItem.Count)
             {
