@@ -167,14 +167,14 @@ public class TireshopCharacterController : MonoBehaviour
 
     private float getSizeSecond()
     {
-        float cislo = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
+        float second = Mathf.Round(dialogueItem[dialoguePositionIndex].textDialogue.Length / InventoryCollection.speedDialogue);
 
-        if (cislo <= 1)
+        if (second <= 1)
         {
-            cislo = 2;
+            second = 2;
         }
 
-        return cislo;
+        return second;
     }
 
     void Update()
