@@ -74,14 +74,14 @@ sealed class SaveGameBinder : SerializationBinder
 public class SaveGameSystem : MonoBehaviour
 {
     // save to file
-    public void SaveDataTofile(int all_save = 1)
+    public void SaveDataTofile(int saveType = 1)
     {
         string destination; 
-        if(all_save == 1)
+        if(saveType == 1)
         {
             destination = Application.persistentDataPath + "/savegamedata.dat"; 
         }
-        else if(all_save == 2)
+        else if(saveType == 2)
         {
             destination = Application.persistentDataPath + "/savegamedataauto.dat"; 
         } else
@@ -123,14 +123,14 @@ public class SaveGameSystem : MonoBehaviour
         file.Close();
     }
 
-   public void LoadDataFromFile(int all_load = 1)
+   public void LoadDataFromFile(int saveType = 1)
     {
         string destination; 
-        if(all_load == 1)
+        if(saveType == 1)
         {
             destination = Application.persistentDataPath + "/savegamedata.dat";
         }
-        else if(all_load == 2)
+        else if(saveType == 2)
         {
             destination = Application.persistentDataPath + "/savegamedataauto.dat"; 
         } else
@@ -165,7 +165,7 @@ public class SaveGameSystem : MonoBehaviour
         InventoryCollection.setListDataActive(data.invetoryItemSaveActive);
 
 
-        if(all_load == 1 || all_load == 2)
+        if(saveType == 1 || saveType == 2)
         {
             ActivityCollection.setListData(data.activityItems); 
 
