@@ -156,7 +156,7 @@ public class MyCarController : MonoBehaviour
         // Below speed 6, S snaps the speed to 5 with axis -1, backing up at 5 units per second.
         // Above 6, S adds 0.44 to the coast step, giving 0.88 per frame until reverse starts.
         if(Input.GetKey(KeyCode.S)){
-            if (Input.GetKey(KeyCode.S) && runSpeed < 6)
+            if (runSpeed < 6)
             {
                 
                 runSpeed = 5;
@@ -200,7 +200,7 @@ public class MyCarController : MonoBehaviour
         // Cycles Default → Inside → Back → OutsideLeft → OutsideRight → Top → Default with exactly
         // one camera enabled, hiding charakter only in Inside. If none of the six is enabled, F1
         // does nothing.
-        if (Input.GetKeyDown(KeyCode.F1) && Input.GetKeyDown(KeyCode.F1))
+        if (Input.GetKeyDown(KeyCode.F1))
         {
             if (cameraDefault.isActiveAndEnabled)
             {

@@ -151,7 +151,7 @@ public class MyCarController2 : MonoBehaviour
         // Under 6, S pins the speed at 5 with axis -1 for a steady 5 units per second backwards.
         // Above 6, it adds 0.44 to the coast step, so forward speed first falls 0.88 per frame.
         if(Input.GetKey(KeyCode.S)){
-            if (Input.GetKey(KeyCode.S) && runSpeed < 6)
+            if (runSpeed < 6)
             {
                 
                 runSpeed = 5;
@@ -190,7 +190,7 @@ public class MyCarController2 : MonoBehaviour
         // Each press enables the next camera of Default, Inside, Back, OutsideLeft, OutsideRight
         // and Top, then back to Default; charakter is hidden only in Inside. With none of them
         // enabled, nothing changes.
-        if (Input.GetKeyDown(KeyCode.F1) && Input.GetKeyDown(KeyCode.F1))
+        if (Input.GetKeyDown(KeyCode.F1))
         {
             if (cameraDefault.isActiveAndEnabled)
             {
