@@ -4,16 +4,16 @@ public class HideAllPersons : MonoBehaviour
 {
     private GameObject persons;
     private GameObject cars;
-    private GameObject cars2;
-    private GameObject cars3;
+    private GameObject sportCar;
+    private GameObject car;
 
     // Start is called before the first frame update
     void Start()
     {
         persons = GameObject.Find("Osoby");
         cars = GameObject.Find("Auta");
-        cars2 = GameObject.Find("CarSport (1)");
-        cars3 = GameObject.Find("Car");
+        sportCar = GameObject.Find("CarSport (1)");
+        car = GameObject.Find("Car");
     }
 
     // Update is called once per frame
@@ -33,14 +33,14 @@ public class HideAllPersons : MonoBehaviour
             if (cars.activeSelf)
             {
                 cars.SetActive(false);
-                cars2.SetActive(false);
-                cars3.SetActive(false);
+                sportCar.SetActive(false);
+                car.SetActive(false);
             }
             else
             {
                 cars.SetActive(true);
-                cars2.SetActive(true);
-                cars3.SetActive(true);
+                sportCar.SetActive(true);
+                car.SetActive(true);
             }
         }
     }
