@@ -84,7 +84,7 @@ public class TireshopCharacterController : MonoBehaviour
         }
     }
 
-    private void loadDialogueItemsNone()
+    private void loadDialogueItemsGoRacing()
     {
         typeVoice = 2;
 
@@ -206,7 +206,7 @@ public class TireshopCharacterController : MonoBehaviour
                         {
 
                             dialogueItem.Clear();
-                            loadDialogueItemsNone();
+                            loadDialogueItemsGoRacing();
                             dialoguePanel.SetActive(true);
 
                             StopAllCoroutines();
