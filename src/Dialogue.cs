@@ -12,7 +12,7 @@ public class Dialogue : MonoBehaviour
     void Start()
     {
         panel = GameObject.Find("Panel");
-        panel.gameObject.SetActive(false);
+        panel.SetActive(false);
         dialogueText.text = "";
         totalSeconds = 0;
     }
@@ -38,7 +38,7 @@ public class Dialogue : MonoBehaviour
     {
         if (totalSeconds == 0)
         {
-            panel.gameObject.SetActive(true);
+            panel.SetActive(true);
             dialogueText.text = "Blondina: Ahoj, ako sa máš?";
         }else if (totalSeconds ==  3)
         {
@@ -50,7 +50,7 @@ public class Dialogue : MonoBehaviour
         } else if (totalSeconds > 8)
         {
             dialogueText.text = "";
-            panel.gameObject.SetActive(false);
+            panel.SetActive(false);
             CancelInvoke();
         }
         totalSeconds++;

@@ -14,7 +14,7 @@ public class DoctorDlialogue : MonoBehaviour
     void Start()
     {
         panel = GameObject.Find("Panel");
-        panel.gameObject.SetActive(false);
+        panel.SetActive(false);
 
         dialogueText.text = "";
         totalSeconds = 0;
@@ -43,7 +43,7 @@ public class DoctorDlialogue : MonoBehaviour
     {
         if (totalSeconds == 0)
         {
-            panel.gameObject.SetActive(true);
+            panel.SetActive(true);
             dialogueText.text = "Doctor: Dobrý deň, ako Vám pomôžem?";
         }
         else if (totalSeconds == 3)
@@ -61,7 +61,7 @@ public class DoctorDlialogue : MonoBehaviour
         {
             dialogueText.text = "";
             blood.gameObject.SetActive(false);
-            panel.gameObject.SetActive(false);
+            panel.SetActive(false);
 
             CancelInvoke();
         }
